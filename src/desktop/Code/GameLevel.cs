@@ -1,0 +1,875 @@
+using System;
+using System.Collections;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+using Xamarin.Essentials;
+
+
+namespace GarveVel
+{
+    partial class GameLevel : DrawableGameComponent
+    {
+        public void LoadLevel()
+        {
+            cLanguage = false;
+            cOpcje = false;
+
+            language = Java.Util.Locale.Default.Language; //pobranie jezyka systemu
+
+            heroAttr = Tools.LoadGame();
+
+            if (heroAttr.language != "" && heroAttr.language != null)
+            {
+                language = heroAttr.language;
+            }
+
+            cButtonRate = false;
+
+            if (language != "pl" && language != "bg" && language != "cs" && language != "da" && language != "de" && language != "el" && language != "en" && language != "es" && language != "fi" && language != "hr" && language != "hu" && language != "it" && language != "pt" && language != "ro" && language != "ru" && language != "sk" && language != "tr")
+            {
+                language = "en";
+            }
+
+            cZmianaGracza = false;
+
+            SetupScale();
+
+            SpriteSheetLoader loader = new SpriteSheetLoader(game.Content, GraphicsDevice);
+            spriteFentetor = loader.Load("fentetor", game);
+            spriteBg = loader.Load("background1", game);
+            spriteBg2 = loader.Load("background2", game);
+            spriteTbl = loader.Load("tablica", game);
+            spriteKey = loader.Load("keyboard", game);
+            spriteAvatarM = loader.Load("m", game);
+            spriteAvatarW = loader.Load("w", game);
+            spriteAvatarP = loader.Load("p", game);
+            spriteButtons = loader.Load("buttons", game);
+
+            spriteWhells = new SpriteSheet[4];
+            spriteWhells[0] = loader.Load("fentetor1", game);
+            spriteWhells[1] = loader.Load("fentetor2", game);
+            spriteWhells[2] = loader.Load("fentetor3", game);
+            spriteWhells[3] = loader.Load("fentetor4", game);
+
+            spriteTitle = loader.Load("title", game);
+            spriteBravo = loader.Load("bravo", game);
+            quarenexTexture = loader.Load("quarenex", game);
+            spriteRek = loader.Load("rek", game);
+            spriteWorld = loader.Load("world", game);
+
+            //audio
+            sfx = new SoundEffect[8];
+            sfx[0] = game.Content.Load<SoundEffect>("snd_kolo2");
+            sfx[1] = game.Content.Load<SoundEffect>("snd_button");
+            sfx[2] = game.Content.Load<SoundEffect>("snd_ok");
+            sfx[3] = game.Content.Load<SoundEffect>("snd_nook");
+            sfx[4] = game.Content.Load<SoundEffect>("snd_brawo");
+            sfx[5] = game.Content.Load<SoundEffect>("snd_ooo");
+            sfx[6] = game.Content.Load<SoundEffect>("snd_button2");
+            sfx[7] = game.Content.Load<SoundEffect>("snd_brawo2");
+            music = game.Content.Load<Song>("music");
+
+            wybraneLitery = "";
+
+            ktRunda = 0;
+            cZmianaPosKola = false;
+            cPointerMove = false;
+
+            odgadnietaSpolgloska = false;
+            brakSpolglosek = false;
+
+            cButtonPurchase = false;
+
+            kreciolY = 1150f;
+
+            rot = 0f;
+            al = new ArrayList();
+
+            odS = "";
+            doS = "";
+            roS = "";
+
+            Random r = new Random();
+            ktFentetorPos = r.Next(0, 33);
+
+            fentetorRotate = koloStart[ktFentetorPos];
+
+            font = game.Content.Load<SpriteFont>("verdana");
+            font2 = game.Content.Load<SpriteFont>("verdana2");
+
+            Lokalizacja();
+
+            GameState.stateGame = GameState.StateGame.Intro;
+            float tmp = (float)GraphicsDevice.Viewport.Width / (float)622;
+            worldMaxPosY = (((float)2000 * tmp) - GraphicsDevice.Viewport.Height) * -1;
+            worldPosY = worldMaxPosY;
+            worldMinPosY = 0;
+
+            PrzygotowaniaHasla();
+        }
+
+        protected override void LoadContent()
+        {
+        }
+
+        private void PolitykaPrywatnosci()
+        {
+            try
+            {
+                Xamarin.Essentials.Browser.OpenAsync("https://studio.example/privacy", BrowserLaunchMode.SystemPreferred);
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        private void AutoreklamaAli()
+        {
+            try
+            {
+                if (language != "pl")
+                {
+                    Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.CoolWords", BrowserLaunchMode.SystemPreferred);
+                }
+                else
+                {
+                    Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.DoSlownyRelaks", BrowserLaunchMode.SystemPreferred);
+                }
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        private void GoOcena()
+        {
+            try
+            {
+                Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.GarveVel", BrowserLaunchMode.SystemPreferred);
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        private void GoMilionerzy()
+        {
+            try
+            {
+                if (language != "pl")
+                {
+                    Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.CoolWords", BrowserLaunchMode.SystemPreferred);
+                }
+                else
+                {
+                    Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.DoSlownyRelaks", BrowserLaunchMode.SystemPreferred);
+                }
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        private void Rate()
+        {
+            try
+            {
+
+                Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.GarveVel", BrowserLaunchMode.SystemPreferred);
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        private String GetTableFullText()
+        {
+            String txt1 = "";
+            String txt2 = "";
+            String txt3 = "";
+            String txt4 = "";
+
+
+
+            String[] txt = Decrypt(alPytania[heroAttr.ktHaslo], "<DECRYPT_KEY>").Split("|");
+
+
+            pytanieText = txt[0];
+
+            String[] elements = txt[1].Split("^");
+            if (elements.Length == 1)
+            {
+                txt1 = "###########";
+                int tmp = (int)System.Math.Ceiling((decimal)(13 - elements[0].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt2 += "#";
+                }
+                txt2 += elements[0];
+                for (int i = 0; i < (13 - (tmp + elements[0].Length)); i++)
+                {
+                    txt2 += "#";
+                }
+
+                txt3 = "#############";
+                txt4 = "#############";
+            }
+            else if (elements.Length == 2)
+            {
+                txt1 = "###########";
+                int tmp = (int)System.Math.Ceiling((decimal)(13 - elements[0].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt2 += "#";
+                }
+                txt2 += elements[0];
+                for (int i = 0; i < (13 - (tmp + elements[0].Length)); i++)
+                {
+                    txt2 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(13 - elements[1].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt3 += "#";
+                }
+                txt3 += elements[1];
+                for (int i = 0; i < (13 - (tmp + elements[1].Length)); i++)
+                {
+                    txt3 += "#";
+                }
+
+                txt4 = "#############";
+            }
+            else if (elements.Length == 3)
+            {
+                int tmp = (int)System.Math.Ceiling((decimal)(11 - elements[0].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt1 += "#";
+                }
+                txt1 += elements[0];
+                for (int i = 0; i < (11 - (tmp + elements[0].Length)); i++)
+                {
+                    txt1 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(13 - elements[1].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt2 += "#";
+                }
+                txt2 += elements[1];
+                for (int i = 0; i < (13 - (tmp + elements[1].Length)); i++)
+                {
+                    txt2 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(13 - elements[2].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt3 += "#";
+                }
+                txt3 += elements[2];
+                for (int i = 0; i < (13 - (tmp + elements[2].Length)); i++)
+                {
+                    txt3 += "#";
+                }
+                txt4 = "#############";
+            }
+            else if (elements.Length == 4)
+            {
+                int tmp = (int)System.Math.Ceiling((decimal)(11 - elements[0].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt1 += "#";
+                }
+                txt1 += elements[0];
+                for (int i = 0; i < (11 - (tmp + elements[0].Length)); i++)
+                {
+                    txt1 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(13 - elements[1].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt2 += "#";
+                }
+                txt2 += elements[1];
+                for (int i = 0; i < (13 - (tmp + elements[1].Length)); i++)
+                {
+                    txt2 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(13 - elements[2].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt3 += "#";
+                }
+                txt3 += elements[2];
+                for (int i = 0; i < (13 - (tmp + elements[2].Length)); i++)
+                {
+                    txt3 += "#";
+                }
+
+                tmp = (int)System.Math.Ceiling((decimal)(11 - elements[3].Length) / 2);
+                for (int i = 0; i < tmp; i++)
+                {
+                    txt4 += "#";
+                }
+                txt4 += elements[3];
+                for (int i = 0; i < (11 - (tmp + elements[3].Length)); i++)
+                {
+                    txt4 += "#";
+                }
+            }
+
+            return txt1 + "|" + txt2 + "|" + txt3 + "|" + txt4;
+        }
+
+        private void PrzygotowaniaHasla()
+        {
+            aktHaslo = GetTableFullText();
+            String s1 = "";
+            for (int i = 0; i < aktHaslo.Length; i++)
+            {
+                if (aktHaslo[i] == '#' || aktHaslo[i] == '|')
+                {
+                    s1 += "" + aktHaslo[i];
+                }
+                else
+                {
+                    s1 += " ";
+                }
+            }
+            ukrHaslo = s1;
+        }
+
+
+
+
+
+        //rysowanie koła
+        private void DrawFentetor(SpriteRender spriteRender, Vector2 pos, float scale)
+        {
+            float tmp = scale * 2;
+
+            spriteRender.DrawScale
+            (
+                   spriteFentetor.Sprite("stp"),
+                   (pos * GameLevel.Settings.ScreenScale) - (new Vector2(0, 265 * tmp) * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
+                   new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * (tmp / 2),
+                   Color.White,
+                   0.0f,
+                   SpriteEffects.None
+            );
+
+
+            spriteRender.DrawScale
+            (
+                   spriteWhells[ktRunda].Sprite("k" + (ktRunda + 1)),
+                   (pos * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
+                   new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * scale,
+                   Color.White,
+                   fentetorRotate,
+                   SpriteEffects.None
+            );
+
+            //logika wrzucania super!
+            float valSuper = 0;
+            for (int i = 0; i < stRange.Length; i++)
+            {
+                for (int j = 0; j < stCol[0].Length; j++)
+                {
+                    if (fentetorRotate >= stCol[0][j] + stRange[i] && fentetorRotate <= stCol[1][j] + stRange[i])
+                    {
+                        valSuper = stCol[2][j];
+
+                        if (valSuper != 0)
+                        {
+                            cZmianaPosKola = true;
+                        }
+                    }
+                }
+            }
+
+            int tmpFentetorPos = ktFentetorPos;
+
+            float tmp2 = fentetorRotate;
+
+            if (tmp2 >= 6.130136f && tmp2 < 6.315187f)
+                ktFentetorPos = 0;
+            else if (tmp2 >= 6.315187f || tmp2 < 0.2200389f)
+                ktFentetorPos = 1;
+            else if (tmp2 >= 0.2200389f && tmp2 < 0.4000098f)
+                ktFentetorPos = 2;
+            else if (tmp2 >= 0.4000098f && tmp2 < 0.5900413f)
+                ktFentetorPos = 3;
+            else if (tmp2 >= 0.5900413f && tmp2 < 0.775022f)
+                ktFentetorPos = 4;
+            else if (tmp2 >= 0.775022f && tmp2 < 0.9600027f)
+                ktFentetorPos = 5;
+            else if (tmp2 >= 0.9600027f && tmp2 < 1.140015f)
+                ktFentetorPos = 6;
+            else if (tmp2 >= 1.140015f && tmp2 < 1.33002f)
+                ktFentetorPos = 7;
+            else if (tmp2 >= 1.33002f && tmp2 < 1.510035f)
+                ktFentetorPos = 8;
+            else if (tmp2 >= 1.510035f && tmp2 < 1.695045f)
+                ktFentetorPos = 9;
+            else if (tmp2 >= 1.695045f && tmp2 < 1.880005f)
+                ktFentetorPos = 10;
+            else if (tmp2 >= 1.880005f && tmp2 < 2.06502f)
+                ktFentetorPos = 11;
+            else if (tmp2 >= 2.06502f && tmp2 < 2.250021f)
+                ktFentetorPos = 12;
+            else if (tmp2 >= 2.250021f && tmp2 < 2.435022f)
+                ktFentetorPos = 13;
+            else if (tmp2 >= 2.435022f && tmp2 < 2.62503f)
+                ktFentetorPos = 14;
+            else if (tmp2 >= 2.62503f && tmp2 < 2.810031f)
+                ktFentetorPos = 15;
+            else if (tmp2 >= 2.810031f && tmp2 < 2.995032f)
+                ktFentetorPos = 16;
+            else if (tmp2 >= 2.995032f && tmp2 < 3.180032f)
+                ktFentetorPos = 17;
+            else if (tmp2 >= 3.180032f && tmp2 < 3.365033f)
+                ktFentetorPos = 18;
+            else if (tmp2 >= 3.365033f && tmp2 < 3.545078f)
+                ktFentetorPos = 19;
+            else if (tmp2 >= 3.545078f && tmp2 < 3.725072f)
+                ktFentetorPos = 20;
+            else if (tmp2 >= 3.725072f && tmp2 < 3.910073f)
+                ktFentetorPos = 21;
+            else if (tmp2 >= 3.910073f && tmp2 < 4.095073f)
+                ktFentetorPos = 22;
+            else if (tmp2 >= 4.095073f && tmp2 < 4.280074f)
+                ktFentetorPos = 23;
+            else if (tmp2 >= 4.280074f && tmp2 < 4.465075f)
+                ktFentetorPos = 24;
+            else if (tmp2 >= 4.465075f && tmp2 < 4.645069f)
+                ktFentetorPos = 25;
+            else if (tmp2 >= 4.645069f && tmp2 < 4.83012f)
+                ktFentetorPos = 26;
+            else if (tmp2 >= 4.83012f && tmp2 < 5.015071f)
+                ktFentetorPos = 27;
+            else if (tmp2 >= 5.015071f && tmp2 < 5.200072f)
+                ktFentetorPos = 28;
+            else if (tmp2 >= 5.200072f && tmp2 < 5.385123f)
+                ktFentetorPos = 29;
+            else if (tmp2 >= 5.385123f && tmp2 < 5.565167f)
+                ktFentetorPos = 30;
+            else if (tmp2 >= 5.565167f && tmp2 < 5.760482f)
+                ktFentetorPos = 31;
+            else if (tmp2 >= 5.760482f && tmp2 < 5.945132f)
+                ktFentetorPos = 32;
+            else if (tmp2 >= 5.945132f && tmp2 < 6.130136f)
+                ktFentetorPos = 33;
+
+
+            if (tmpFentetorPos != ktFentetorPos)
+            {
+                PlaySfx(0);
+            }
+
+            spriteRender.DrawScale
+            (
+                    spriteFentetor.Sprite("st"),
+                    (pos * GameLevel.Settings.ScreenScale) - (new Vector2(0, 275 * tmp) * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
+                    new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * tmp,
+                    Color.White,
+                    valSuper,
+                    SpriteEffects.None
+            );
+        }
+
+
+
+        public void DrawTable(SpriteBatch spriteBatch, SpriteRender spriteRender, float posY, String text, string kategoria, Vector2 miga)
+        {
+            text = text.ToUpper();
+            kategoria = kategoria.ToUpper();
+
+            float kwadrat = GraphicsDevice.Viewport.Width / 13f;
+
+            float scaleTbl = (((float)100 * kwadrat) / spriteTbl.Sprite("tbl1").Size.X / 100);
+
+            float tblHeight = spriteTbl.Sprite("tbl1").Size.Y * scaleTbl;
+
+
+
+
+            int i;
+            String str = "";
+            String[] arr = text.Split('|');
+            Vector2 tmp2;
+
+            float tmp1 = (float)100 * GraphicsDevice.Viewport.Width / spriteTbl.Sprite("l").Size.X / (float)100;
+            for (i = 1; i < 12; i++)
+            {
+                if (arr[0][i - 1] == '#')
+                {
+                    str = "tbl1";
+                }
+                else
+                {
+                    str = "tbl2";
+                }
+
+                spriteRender.DrawScale(spriteTbl.Sprite(str),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+
+                if (arr[0][i - 1] != '#' && arr[0][i - 1] != ' ')
+                {
+                    char ch = arr[0][i - 1];
+                    tmp2 = new Vector2(font2.MeasureString(ch + "").X * GameLevel.Settings.ScreenScale * 0.7f, font2.MeasureString(ch + "").Y * GameLevel.Settings.ScreenScale * 0.7f);
+                    Vector2 textBlockPosition2 = new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale);
+                    textBlockPosition2.X = (textBlockPosition2.X + (spriteTbl.Sprite(str).Size.X * scaleTbl / 2)) - (tmp2.X / 2);
+                    textBlockPosition2.Y = (textBlockPosition2.Y + (spriteTbl.Sprite(str).Size.Y * scaleTbl / 2)) - (tmp2.Y / 2);
+
+                    if (ch + "" != "1" && ch + "" != "2" && ch + "" != "3")
+                    {
+                        spriteBatch.DrawString(font2, ch + "",
+                            textBlockPosition2,
+                            Color.Black,
+                            0f,
+                            new Vector2(0f, 0f),
+                            (float)(0.7 * GameLevel.Settings.ScreenScale),
+                            SpriteEffects.None, 1F);
+                    }
+                    else
+                    {
+                        String kol = "tblhr1";
+                        if (ch + "" == "2") kol = "tblhr2";
+                        if (ch + "" == "3") kol = "tblhr3";
+
+                        spriteRender.DrawScale(spriteTbl.Sprite(kol),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+                    }
+                }
+            }
+
+            for (i = 0; i < 13; i++)
+            {
+                if (arr[1][i] == '#')
+                {
+                    str = "tbl1";
+                }
+                else
+                {
+                    str = "tbl2";
+                }
+
+                spriteRender.DrawScale(spriteTbl.Sprite(str),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+
+                if (arr[1][i] != '#' && arr[1][i] != ' ')
+                {
+                    char ch = arr[1][i];
+                    tmp2 = new Vector2(font2.MeasureString(ch + "").X * GameLevel.Settings.ScreenScale * 0.7f, font2.MeasureString(ch + "").Y * GameLevel.Settings.ScreenScale * 0.7f);
+                    Vector2 textBlockPosition2 = new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight));
+                    textBlockPosition2.X = (textBlockPosition2.X + (spriteTbl.Sprite(str).Size.X * scaleTbl / 2)) - (tmp2.X / 2);
+                    textBlockPosition2.Y = (textBlockPosition2.Y + (spriteTbl.Sprite(str).Size.Y * scaleTbl / 2)) - (tmp2.Y / 2);
+
+
+                    if (ch + "" != "1" && ch + "" != "2" && ch + "" != "3")
+                    {
+                        spriteBatch.DrawString(font2, ch + "",
+                            textBlockPosition2,
+                            Color.Black,
+                            0f,
+                            new Vector2(0f, 0f),
+                            (float)(0.7 * GameLevel.Settings.ScreenScale),
+                            SpriteEffects.None, 1F);
+                    }
+                    else
+                    {
+                        String kol = "tblhr1";
+                        if (ch + "" == "2") kol = "tblhr2";
+                        if (ch + "" == "3") kol = "tblhr3";
+
+                        spriteRender.DrawScale(spriteTbl.Sprite(kol),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+                    }
+                }
+            }
+
+            for (i = 0; i < 13; i++)
+            {
+                if (arr[2][i] == '#')
+                {
+                    str = "tbl1";
+                }
+                else
+                {
+                    str = "tbl2";
+                }
+
+                spriteRender.DrawScale(spriteTbl.Sprite(str),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 2)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+
+                if (arr[2][i] != '#' && arr[2][i] != ' ')
+                {
+                    char ch = arr[2][i];
+                    tmp2 = new Vector2(font2.MeasureString(ch + "").X * GameLevel.Settings.ScreenScale * 0.7f, font2.MeasureString(ch + "").Y * GameLevel.Settings.ScreenScale * 0.7f);
+                    Vector2 textBlockPosition2 = new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 2));
+                    textBlockPosition2.X = (textBlockPosition2.X + (spriteTbl.Sprite(str).Size.X * scaleTbl / 2)) - (tmp2.X / 2);
+                    textBlockPosition2.Y = (textBlockPosition2.Y + (spriteTbl.Sprite(str).Size.Y * scaleTbl / 2)) - (tmp2.Y / 2);
+
+
+                    if (ch + "" != "1" && ch + "" != "2" && ch + "" != "3")
+                    {
+                        spriteBatch.DrawString(font2, ch + "",
+                            textBlockPosition2,
+                            Color.Black,
+                            0f,
+                            new Vector2(0f, 0f),
+                            (float)(0.7 * GameLevel.Settings.ScreenScale),
+                            SpriteEffects.None, 1F);
+                    }
+                    else
+                    {
+                        String kol = "tblhr1";
+                        if (ch + "" == "2") kol = "tblhr2";
+                        if (ch + "" == "3") kol = "tblhr3";
+
+                        spriteRender.DrawScale(spriteTbl.Sprite(kol),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 2)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+                    }
+                }
+            }
+
+            for (i = 1; i < 12; i++)
+            {
+                if (arr[3][i - 1] == '#')
+                {
+                    str = "tbl1";
+                }
+                else
+                {
+                    str = "tbl2";
+                }
+
+                spriteRender.DrawScale(spriteTbl.Sprite(str),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 3)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+
+                if (arr[3][i - 1] != '#' && arr[3][i - 1] != ' ')
+                {
+                    char ch = arr[3][i - 1];
+                    tmp2 = new Vector2(font2.MeasureString(ch + "").X * GameLevel.Settings.ScreenScale * 0.7f, font2.MeasureString(ch + "").Y * GameLevel.Settings.ScreenScale * 0.7f);
+                    Vector2 textBlockPosition2 = new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 3));
+                    textBlockPosition2.X = (textBlockPosition2.X + (spriteTbl.Sprite(str).Size.X * scaleTbl / 2)) - (tmp2.X / 2);
+                    textBlockPosition2.Y = (textBlockPosition2.Y + (spriteTbl.Sprite(str).Size.Y * scaleTbl / 2)) - (tmp2.Y / 2);
+
+
+                    if (ch + "" != "1" && ch + "" != "2" && ch + "" != "3")
+                    {
+                        spriteBatch.DrawString(font2, ch + "",
+                            textBlockPosition2,
+                            Color.Black,
+                            0f,
+                            new Vector2(0f, 0f),
+                            (float)(0.7 * GameLevel.Settings.ScreenScale),
+                            SpriteEffects.None, 1F);
+                    }
+                    else
+                    {
+                        String kol = "tblhr1";
+                        if (ch + "" == "2") kol = "tblhr2";
+                        if (ch + "" == "3") kol = "tblhr3";
+
+                        spriteRender.DrawScale(spriteTbl.Sprite(kol),
+                   new Vector2(i * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * 3)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+                    }
+                }
+            }
+
+
+
+            Vector2 sp = new Vector2(((1 * kwadrat)) + (35 * GameLevel.Settings.ScreenScale), (posY + 20) * GameLevel.Settings.ScreenScale - tblHeight);
+            Vector2 sp2 = new Vector2(((1 * kwadrat)) + (25 * GameLevel.Settings.ScreenScale), (posY) * GameLevel.Settings.ScreenScale - tblHeight);
+
+
+            spriteRender.DrawScale(spriteTbl.Sprite("l2"),
+                  sp2,
+                  new Vector2(scaleTbl, scaleTbl),
+                           Color.White,
+                           0.0f,
+                           SpriteEffects.None
+                   );
+
+            float fontScale = (float)0.4;
+            float fMsX = font.MeasureString(kategoria).X * GameLevel.Settings.ScreenScale * fontScale;
+            float fMsY = font.MeasureString(kategoria).Y * GameLevel.Settings.ScreenScale * fontScale;
+            sp2.X = (sp2.X + (spriteTbl.Sprite("l2").Size.X * scaleTbl / 2)) - (fMsX / 2);
+            sp2.Y = (sp2.Y + (spriteTbl.Sprite("l2").Size.Y * scaleTbl / 2)) - (fMsY / 2);
+
+            spriteBatch.DrawString(font, kategoria,
+                sp2,
+                Color.White,
+                0f,
+                new Vector2(0f, 0f),
+                GameLevel.Settings.ScreenScale * fontScale,
+                SpriteEffects.None, 1F);
+
+
+
+            fontScale = (float)0.3;
+
+            String tmp = (ktRunda + 1) + "/4";
+
+
+            spriteBatch.DrawString(font, tmp,
+                               sp + new Vector2(1, 1),
+                               Color.Black,
+                               0f,
+                               new Vector2(0f, 0f),
+                               GameLevel.Settings.ScreenScale * fontScale,
+                               SpriteEffects.None, 1F);
+
+            spriteBatch.DrawString(font, tmp,
+                               sp + new Vector2(-1, 1),
+                               Color.Black,
+                               0f,
+                               new Vector2(0f, 0f),
+                               GameLevel.Settings.ScreenScale * fontScale,
+                               SpriteEffects.None, 1F);
+
+            spriteBatch.DrawString(font, tmp,
+                               sp + new Vector2(1, -1),
+                               Color.Black,
+                               0f,
+                               new Vector2(0f, 0f),
+                               GameLevel.Settings.ScreenScale * fontScale,
+                               SpriteEffects.None, 1F);
+
+            spriteBatch.DrawString(font, tmp,
+                               sp + new Vector2(-1, -1),
+                               Color.Black,
+                               0f,
+                               new Vector2(0f, 0f),
+                               GameLevel.Settings.ScreenScale * fontScale,
+                               SpriteEffects.None, 1F);
+
+            spriteBatch.DrawString(font, tmp,
+                               sp,
+                               Color.White,
+                               0f,
+                               new Vector2(0f, 0f),
+                               GameLevel.Settings.ScreenScale * fontScale,
+                               SpriteEffects.None, 1F);
+
+
+
+
+            if (miga.X != -1)
+            {
+                spriteRender.DrawScale(spriteTbl.Sprite(migTbl),
+                   new Vector2(miga.X * kwadrat, (posY) * GameLevel.Settings.ScreenScale + (tblHeight * miga.Y)),
+                   new Vector2(scaleTbl, scaleTbl),
+                            Color.White,
+                            0.0f,
+                            SpriteEffects.None
+                    );
+            }
+        }
+
+
+
+        private bool CzySpolgloski()
+        {
+            bool ret = false;
+            for (int i = 0; i < spolgloski.Length; i++)
+            {
+                int idxOK = aktHaslo.IndexOf(spolgloski[i] + "");
+                int idxNot = ukrHaslo.IndexOf(spolgloski[i] + "");
+                if (idxOK > -1 && idxNot < 0)
+                {
+                    return true;
+                }
+            }
+            return ret;
+        }
+
+        private bool CzySamogloski()
+        {
+            bool ret = false;
+            for (int i = 0; i < samogloski.Length; i++)
+            {
+                int idxOK = aktHaslo.IndexOf(samogloski[i] + "");
+                int idxNot = ukrHaslo.IndexOf(samogloski[i] + "");
+                if (idxOK > -1 && idxNot < 0)
+                {
+                    return true;
+                }
+            }
+            return ret;
+        }
+
+
+
+        private void DrawAutomatFakeWynik(SpriteBatch spriteBatch, SpriteRender spriteRender, int i)
+        {
+            String str = "tbl__1";
+            if (i == 0) str = "tbl__2";
+
+            float deltaWPos = (maxHeight / 3) * 2;
+            Vector2 zero = new Vector2((maxWidth / 2) - (spriteTbl.Sprite(str).Size.X / 2), (deltaWPos + 100));
+
+            spriteRender.DrawScale(spriteTbl.Sprite(str),
+                zero * GameLevel.Settings.ScreenScale + GameLevel.Settings.ScreenCenterVector,
+                new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale),
+                Color.White,
+                0.0f,
+                SpriteEffects.None
+            );
+
+            return;
+        }
+    }
+}
