@@ -480,7 +480,7 @@ namespace GarveVel
 
       odgadnietaSpolgloska = false;
 
-      if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.Gracz.TypGracza.Player)
+      if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.RodzajGracza.user)
       {
         FazaState.state = FazaState.State.WyborAkcji;
       }

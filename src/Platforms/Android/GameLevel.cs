@@ -1199,7 +1199,7 @@ internal partial class GameLevel : DrawableGameComponent
                 }
             }
         }
-        if (GameState.stateGame == GameState.StateGame.Splash)
+        if (GameState.stateGame == GameState.StateGame.Intro)
         {
             float t = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             fentetorRotate += 0.0008f * t;

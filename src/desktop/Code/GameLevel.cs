@@ -58,7 +58,7 @@ namespace GarveVel
 
             spriteTitle = loader.Load("title", game);
             spriteBravo = loader.Load("bravo", game);
-            quarenexTexture = loader.Load("quarenex", game);
+            mcgTexture = loader.Load("quarenex", game);
             spriteRek = loader.Load("rek", game);
             spriteWorld = loader.Load("world", game);
 
