@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -15,6 +16,11 @@ namespace GarveVel
         public GameLevel gameLevel;
         MouseState poprzedniaMysz;
         bool poprzedniWstecz;
+
+        // Mouse.GetState() takes SDL's global pointer position, which X servers without a window manager (Xvfb)
+        // do not update while a button is held; SDL's own pointer position in the window follows the drag.
+        [DllImport("libSDL2-2.0.so.0")]
+        static extern uint SDL_GetMouseState(out int x, out int y);
 
         static MethodInfo addEvent = typeof(TouchPanel).GetMethod("AddEvent", BindingFlags.Static | BindingFlags.NonPublic, new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) });
 
@@ -45,7 +51,9 @@ namespace GarveVel
         protected override void Update(GameTime gameTime)
         {
             MouseState mysz = Mouse.GetState();
-            Vector2 pozycja = new Vector2(mysz.X, mysz.Y);
+            int x, y;
+            SDL_GetMouseState(out x, out y);
+            Vector2 pozycja = new Vector2(x, y);
             if (mysz.LeftButton == ButtonState.Pressed)
             {
                 Dotyk(poprzedniaMysz.LeftButton == ButtonState.Pressed ? TouchLocationState.Moved : TouchLocationState.Pressed, pozycja);

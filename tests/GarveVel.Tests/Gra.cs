@@ -1,0 +1,174 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using Xunit;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GarveVel.Tests
+{
+    // The program's own game in its window, driven frame by frame, with taps where the game's buttons are.
+    class Gra : IDisposable
+    {
+        public GarveVelGame game;
+        public string katalog;
+        public bool zamknieta;
+
+        public Gra(string katalog = null)
+        {
+            this.katalog = katalog ?? Path.Combine(Path.GetTempPath(), "garvevel-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.katalog);
+            game = new GarveVelGame();
+            game.IsFixedTimeStep = false;
+            game.Exiting += (s, e) => zamknieta = true;
+            game.RunOneFrame();
+        }
+
+        public GameLevel Level => game.gameLevel;
+
+        public T Pole<T>(string nazwa) => (T)typeof(GameLevel).GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Level);
+
+        public void Ustaw(string nazwa, object wartosc) => typeof(GameLevel).GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(Level, wartosc);
+
+        public void Klatki(int ile)
+        {
+            for (int i = 0; i < ile && !zamknieta; i++)
+            {
+                game.RunOneFrame();
+            }
+        }
+
+        public void Czekaj(Func<bool> warunek, double sekundy = 20)
+        {
+            Stopwatch s = Stopwatch.StartNew();
+            while (!warunek())
+            {
+                if (s.Elapsed.TotalSeconds > sekundy)
+                {
+                    throw new TimeoutException("the game did not get there in " + sekundy + " s: " + GameState.stateGame + " " + FazaState.state);
+                }
+                Klatki(1);
+            }
+        }
+
+        public void Dotknij(Vector2 p)
+        {
+            GarveVelGame.Dotyk(TouchLocationState.Pressed, p);
+            Klatki(1);
+            GarveVelGame.Dotyk(TouchLocationState.Released, p);
+            Klatki(1);
+        }
+
+        public void Dotknij(Rectangle r) => Dotknij(r.Center.ToVector2());
+
+        // the nick screen of a first start: a letter and FORWARD lead to the menu
+        public static Gra ZNickiem(string katalog = null)
+        {
+            Gra g = new Gra(katalog);
+            g.Czekaj(() => GameState.stateGame == GameState.StateGame.SetAvatar);
+            g.Klawisz(3, "A");
+            g.Rog(g.Pole<Vector2>("buttonAnuluj1"));
+            g.Czekaj(() => GameState.stateGame == GameState.StateGame.MainMenu);
+            g.Klatki(1);
+            return g;
+        }
+
+        public void Rog(Vector2 lewyGorny) => Dotknij(lewyGorny + new Vector2(3, 3));
+
+        public void Klawisz(int kt, string litera)
+        {
+            foreach (Key k in Pole<System.Collections.ArrayList>("alKeys_" + kt))
+            {
+                if (k.key == litera)
+                {
+                    Dotknij(k.position + new Vector2(3, 3));
+                    return;
+                }
+            }
+            throw new ArgumentException("no key " + litera);
+        }
+
+        public Tools.Gracz Gracz => (Tools.Gracz)Pole<System.Collections.ArrayList>("telefonGracze")[Pole<int>("telefonKtGracz")];
+
+        public int Kasa => Pole<int[][]>("koloKasa")[Pole<int>("ktRunda")][Pole<int>("ktFentetorPos")];
+
+        // SPIN, then a drag to the right across the wheel; waits until the wheel has stopped and gone down
+        public void Zakrec()
+        {
+            Dotknij(Pole<Vector2>("button2"));
+            Czekaj(() => FazaState.state == FazaState.State.Kreciol);
+            GarveVelGame.Dotyk(TouchLocationState.Pressed, new Vector2(50, 700));
+            Klatki(1);
+            for (int x = 80; x <= 480; x += 40)
+            {
+                GarveVelGame.Dotyk(TouchLocationState.Moved, new Vector2(x, 700));
+                Klatki(1);
+            }
+            GarveVelGame.Dotyk(TouchLocationState.Released, new Vector2(480, 700));
+            Klatki(1);
+            Czekaj(() => FazaState.state == FazaState.State.Spolgloska || FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Automat);
+        }
+
+        public string Brakujace(string litery)
+        {
+            string wynik = "";
+            foreach (char c in litery)
+            {
+                if (Pole<string>("aktHaslo").IndexOf(c) > -1 && Pole<string>("ukrHaslo").IndexOf(c) < 0)
+                {
+                    wynik += c;
+                }
+            }
+            return wynik;
+        }
+
+        // spins until the wheel gives money, then picks a consonant of the puzzle; false: the turn was lost
+        public bool TrafSpolgloske()
+        {
+            Zakrec();
+            if (FazaState.state != FazaState.State.Spolgloska)
+            {
+                return false;
+            }
+            Klawisz(1, Brakujace(Pole<string>("spolgloski"))[0].ToString());
+            Czekaj(() => FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Automat);
+            return true;
+        }
+
+        // SOLVE, the given letters into the empty cells, FORWARD
+        public void Rozwiaz(string litery)
+        {
+            Dotknij(Pole<Vector2>("button3"));
+            Assert.Equal(FazaState.State.Rozwiazanie, FazaState.state);
+            Klatki(1);
+            foreach (char c in litery)
+            {
+                Klawisz(3, c.ToString());
+            }
+            Rog(Pole<Vector2>("buttonAnuluj1"));
+        }
+
+        public string Rozwiazanie()
+        {
+            string wynik = "";
+            for (int i = 0; i < Pole<string>("aktHaslo").Length; i++)
+            {
+                if (Pole<string>("ukrHaslo")[i] == ' ')
+                {
+                    wynik += Pole<string>("aktHaslo")[i];
+                }
+            }
+            return wynik;
+        }
+
+        public string Zapis(string plik) => File.ReadAllText(Path.Combine(katalog, "GarveVel", plik));
+
+        public void Dispose()
+        {
+            game.Dispose();
+        }
+    }
+}
