@@ -22,7 +22,7 @@ namespace GarveVel.Tests
             this.katalog = katalog ?? Path.Combine(Path.GetTempPath(), "garvevel-" + Guid.NewGuid());
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.katalog);
             game = new GarveVelGame();
-            game.IsFixedTimeStep = false;
+            game.TargetElapsedTime = TimeSpan.FromMilliseconds(2);
             game.Exiting += (s, e) => zamknieta = true;
             game.RunOneFrame();
         }
@@ -98,6 +98,7 @@ namespace GarveVel.Tests
         // SPIN, then a drag to the right across the wheel; waits until the wheel has stopped and gone down
         public void Zakrec()
         {
+            int kto = Pole<int>("telefonKtGracz");
             Dotknij(Pole<Vector2>("button2"));
             Czekaj(() => FazaState.state == FazaState.State.Kreciol);
             GarveVelGame.Dotyk(TouchLocationState.Pressed, new Vector2(50, 700));
@@ -109,7 +110,7 @@ namespace GarveVel.Tests
             }
             GarveVelGame.Dotyk(TouchLocationState.Released, new Vector2(480, 700));
             Klatki(1);
-            Czekaj(() => FazaState.state == FazaState.State.Spolgloska || FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Automat);
+            Czekaj(() => FazaState.state == FazaState.State.Spolgloska || FazaState.state == FazaState.State.WyborAkcji || Pole<int>("telefonKtGracz") != kto);
         }
 
         public string Brakujace(string litery)
@@ -134,7 +135,7 @@ namespace GarveVel.Tests
                 return false;
             }
             Klawisz(1, Brakujace(Pole<string>("spolgloski"))[0].ToString());
-            Czekaj(() => FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Automat);
+            Czekaj(() => FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Automat || FazaState.state == FazaState.State.Pauza && Pole<int>("telefonKtGracz") != 0);
             return true;
         }
 
