@@ -165,6 +165,63 @@ namespace GarveVel.Tests
             return wynik;
         }
 
+        // plays the user's turns (a consonant, then the solution) until the podium; the computers play theirs,
+        // counted in frames
+        public int GrajDoPodium()
+        {
+            int komputer = 0;
+            Stopwatch s = Stopwatch.StartNew();
+            while (FazaState.state != FazaState.State.Podium)
+            {
+                Assert.True(s.Elapsed.TotalMinutes < 4, "no podium: " + FazaState.state);
+                if (FazaState.state == FazaState.State.WyborAkcji && Gracz.gracz == Tools.RodzajGracza.user)
+                {
+                    if (Pole<bool>("odgadnietaSpolgloska") || Pole<bool>("brakSpolglosek"))
+                    {
+                        Rozwiaz(Rozwiazanie());
+                    }
+                    else
+                    {
+                        TrafSpolgloske();
+                    }
+                }
+                if (Gracz.gracz == Tools.RodzajGracza.komputer)
+                {
+                    komputer++;
+                }
+                Klatki(1);
+            }
+            return komputer;
+        }
+
+        // hot phone from the menu: the saved players, the given ones added, FORWARD
+        public void GoracyTelefon(params string[] nowi)
+        {
+            Dotknij(Pole<Vector2>("button3"));
+            Assert.Equal(GameState.StateGame.WyborGraczy, GameState.stateGame);
+            foreach (string nick in nowi)
+            {
+                Dotknij(Pole<Rectangle[]>("buttonWybGracz")[Pole<System.Collections.ArrayList>("telefonGracze").Count]);
+                Assert.Equal(FazaState.State.WyborGraczy, FazaState.state);
+                Klawisz(3, nick);
+                Rog(Pole<Vector2>("buttonAnuluj1"));
+                Assert.Equal(FazaState.State.Undefined, FazaState.state);
+            }
+            Rog(Pole<Vector2>("buttonAnuluj1"));
+        }
+
+        // everybody passes, round after round, to the podium
+        public void PasujDoPodium()
+        {
+            Assert.Equal(GameState.StateGame.GoracyTelefon, GameState.stateGame);
+            while (FazaState.state != FazaState.State.Podium)
+            {
+                Rog(Pole<Vector2>("buttonPass"));
+                Czekaj(() => FazaState.state == FazaState.State.WyborAkcji || FazaState.state == FazaState.State.Podium);
+                Klatki(1);
+            }
+        }
+
         public string Zapis(string plik) => File.ReadAllText(Path.Combine(katalog, "GarveVel", plik));
 
         public void Dispose()

@@ -113,30 +113,18 @@ namespace GarveVel.Tests
             Assert.Equal(Tools.RodzajGracza.komputer, ((Tools.Gracz)gracze[1]).gracz);
             Assert.Equal(Tools.RodzajGracza.komputer, ((Tools.Gracz)gracze[2]).gracz);
 
-            bool ruchKomputera = false;
-            DateTime koniec = DateTime.Now.AddMinutes(4);
-            while (FazaState.state != FazaState.State.Podium)
+            // a wrong consonant passes the turn to the next player, a computer
+            do
             {
-                Assert.True(DateTime.Now < koniec, "no podium: " + FazaState.state);
-                if (g.Pole<int>("telefonKtGracz") != 0)
-                {
-                    ruchKomputera = true;
-                    Assert.Equal(Tools.RodzajGracza.komputer, g.Gracz.gracz);
-                }
-                if (FazaState.state == FazaState.State.WyborAkcji && g.Pole<int>("telefonKtGracz") == 0)
-                {
-                    if (g.Pole<bool>("odgadnietaSpolgloska") || g.Pole<bool>("brakSpolglosek"))
-                    {
-                        g.Rozwiaz(g.Rozwiazanie());
-                    }
-                    else
-                    {
-                        g.TrafSpolgloske();
-                    }
-                }
-                g.Klatki(1);
+                g.Zakrec();
             }
-            Assert.True(ruchKomputera);
+            while (FazaState.state != FazaState.State.Spolgloska);
+            g.Klawisz(1, g.Pole<string>("spolgloski").First(c => g.Pole<string>("aktHaslo").IndexOf(c) < 0).ToString());
+            g.Czekaj(() => g.Pole<int>("telefonKtGracz") != 0);
+            Assert.Equal(1, g.Pole<int>("telefonKtGracz"));
+
+            Assert.True(g.GrajDoPodium() > 0);
+            Assert.Equal(3, g.Pole<int>("ktRunda"));
         }
 
         [Theory]
