@@ -157,7 +157,7 @@ namespace GarveVel
         bool nextAutomat;
         bool automatWyswietlWynik;
         int automatFake;
-        string automatLitera;
+        string automatLitera = "";
         int automatKasa;
 
         // czas

@@ -22,7 +22,8 @@ namespace GarveVel.Tests
             this.katalog = katalog ?? Path.Combine(Path.GetTempPath(), "garvevel-" + Guid.NewGuid());
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.katalog);
             game = new GarveVelGame();
-            game.TargetElapsedTime = TimeSpan.FromMilliseconds(2);
+            game.IsFixedTimeStep = false;
+            game.MaxElapsedTime = TimeSpan.FromMilliseconds(17);
             game.Exiting += (s, e) => zamknieta = true;
             game.RunOneFrame();
         }
