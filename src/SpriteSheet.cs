@@ -57,11 +57,6 @@ namespace GarveVel
                 while ((line = reader.ReadLine()) != null)
                 {
                     string[] p = line.Split(';');
-                    if (p.Length < 7)
-                    {
-                        continue;
-                    }
-
                     SpriteFrame frame = new SpriteFrame();
                     frame.Texture = texture;
                     frame.SourceRectangle = new Rectangle(int.Parse(p[1]), int.Parse(p[2]), int.Parse(p[3]), int.Parse(p[4]));
