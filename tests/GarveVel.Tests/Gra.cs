@@ -21,6 +21,7 @@ namespace GarveVel.Tests
         {
             this.katalog = katalog ?? Path.Combine(Path.GetTempPath(), "garvevel-" + Guid.NewGuid());
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.katalog);
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en");
             game = new GarveVelGame();
             game.IsFixedTimeStep = false;
             game.MaxElapsedTime = TimeSpan.FromMilliseconds(17);
