@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -128,7 +129,20 @@ namespace GarveVel.Tests
             return wynik;
         }
 
-        // spins until the wheel gives money, then picks a consonant of the puzzle; false: the turn was lost
+        // spins until the wheel gives money, then picks a consonant the puzzle does not have
+        public string ZlaSpolgloska()
+        {
+            do
+            {
+                Zakrec();
+            }
+            while (FazaState.state != FazaState.State.Spolgloska);
+            string zla = Pole<string>("spolgloski").First(c => Pole<string>("aktHaslo").IndexOf(c) < 0).ToString();
+            Klawisz(1, zla);
+            return zla;
+        }
+
+        // spins once; if the wheel gives money, picks a consonant of the puzzle; false: the turn was lost
         public bool TrafSpolgloske()
         {
             Zakrec();
@@ -203,13 +217,19 @@ namespace GarveVel.Tests
             Assert.Equal(GameState.StateGame.WyborGraczy, GameState.stateGame);
             foreach (string nick in nowi)
             {
-                Dotknij(Pole<Rectangle[]>("buttonWybGracz")[Pole<System.Collections.ArrayList>("telefonGracze").Count]);
-                Assert.Equal(FazaState.State.WyborGraczy, FazaState.state);
-                Klawisz(3, nick);
-                Rog(Pole<Vector2>("buttonAnuluj1"));
-                Assert.Equal(FazaState.State.Undefined, FazaState.state);
+                DodajGracza(nick);
             }
             Rog(Pole<Vector2>("buttonAnuluj1"));
+        }
+
+        // the first empty place of the hot-phone list, a nick, FORWARD
+        public void DodajGracza(string nick)
+        {
+            Dotknij(Pole<Rectangle[]>("buttonWybGracz")[Pole<System.Collections.ArrayList>("telefonGracze").Count]);
+            Assert.Equal(FazaState.State.WyborGraczy, FazaState.state);
+            Klawisz(3, nick);
+            Rog(Pole<Vector2>("buttonAnuluj1"));
+            Assert.Equal(FazaState.State.Undefined, FazaState.state);
         }
 
         // everybody passes, round after round, to the podium

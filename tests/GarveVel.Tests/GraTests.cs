@@ -22,13 +22,7 @@ namespace GarveVel.Tests
             Assert.Equal(FazaState.State.WyborAkcji, FazaState.state);
 
             // a wrong consonant: counted as chosen, nothing shown, no money
-            do
-            {
-                g.Zakrec();
-            }
-            while (FazaState.state != FazaState.State.Spolgloska);
-            string zla = g.Pole<string>("spolgloski").First(c => g.Pole<string>("aktHaslo").IndexOf(c) < 0).ToString();
-            g.Klawisz(1, zla);
+            string zla = g.ZlaSpolgloska();
             g.Czekaj(() => FazaState.state == FazaState.State.WyborAkcji);
             Assert.Contains(zla, g.Pole<string>("wybraneLitery"));
             Assert.DoesNotContain(zla, g.Pole<string>("ukrHaslo"));
@@ -114,12 +108,7 @@ namespace GarveVel.Tests
             Assert.Equal(Tools.RodzajGracza.komputer, ((Tools.Gracz)gracze[2]).gracz);
 
             // a wrong consonant passes the turn to the next player, a computer
-            do
-            {
-                g.Zakrec();
-            }
-            while (FazaState.state != FazaState.State.Spolgloska);
-            g.Klawisz(1, g.Pole<string>("spolgloski").First(c => g.Pole<string>("aktHaslo").IndexOf(c) < 0).ToString());
+            g.ZlaSpolgloska();
             g.Czekaj(() => g.Pole<int>("telefonKtGracz") != 0);
             Assert.Equal(1, g.Pole<int>("telefonKtGracz"));
 

@@ -24,9 +24,7 @@ namespace GarveVel.Tests
 
                 foreach (string nick in new[] { "B", "C", "D" })
                 {
-                    g.Dotknij(g.Pole<Rectangle[]>("buttonWybGracz")[g.Pole<ArrayList>("telefonGracze").Count]);
-                    g.Klawisz(3, nick);
-                    g.Rog(g.Pole<Vector2>("buttonAnuluj1"));
+                    g.DodajGracza(nick);
                 }
                 Assert.Equal(new[] { "A", "B", "C", "D" }, g.Pole<ArrayList>("telefonGracze").Cast<Tools.Gracz>().Select(p => p.imie));
                 g.Dotknij(g.Pole<Rectangle[]>("buttonWybGracz")[1]);
