@@ -464,7 +464,7 @@ namespace GarveVel
     {
       rot = 0.0f;
       Random rnd = new Random();
-      ktFentetorPos = rnd.Next(0, 33);
+      ktFentetorPos = rnd.Next(0, 34);
       fentetorRotate = koloStart[ktFentetorPos];
       odgadnietaSpolgloska = false;
       telefonKtGracz++;
@@ -618,7 +618,7 @@ namespace GarveVel
         roS = "";
 
         Random rnd = new Random();
-        ktFentetorPos = rnd.Next(0, 33);
+        ktFentetorPos = rnd.Next(0, 34);
         fentetorRotate = koloStart[ktFentetorPos];
 
         for (int i = 0; i < telefonGracze.Count; i++)
@@ -726,7 +726,7 @@ namespace GarveVel
       kreciolY = 1150;
       rot = 0;
       Random rnd = new Random();
-      ktFentetorPos = rnd.Next(0, 33);
+      ktFentetorPos = rnd.Next(0, 34);
       fentetorRotate = koloStart[ktFentetorPos];
 
       telefonKtGracz = 0;
@@ -747,6 +747,8 @@ namespace GarveVel
       float r9 = 0, r10 = 0;
 
       ratio /= 100.0f;
+      // przedział odsłoniętych liter dla poziomów 1 i 2, te same progi co dla poziomu 0
+      int przedzial = ratio <= 0.41f ? 0 : ratio <= 0.61f ? 1 : ratio <= 0.81f ? 2 : ratio <= 0.91f ? 3 : 4;
 
       switch (kt)
       {
@@ -856,7 +858,7 @@ namespace GarveVel
           r5 = 0.50f;
           r6 = 0.80f;
 
-          switch (ratio)
+          switch (przedzial)
           {
             case 0:
               r7 = 0.00f;
@@ -905,7 +907,7 @@ namespace GarveVel
           r5 = 0.60f;
           r6 = 0.90f;
 
-          switch (ratio)
+          switch (przedzial)
           {
             case 0:
               r7 = 0.00f;

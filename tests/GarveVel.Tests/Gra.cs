@@ -57,10 +57,15 @@ namespace GarveVel.Tests
             }
         }
 
-        public void Dotknij(Vector2 p)
+        public void Dotknij(Vector2 p, bool przytrzymany = false)
         {
             GarveVelGame.Dotyk(TouchLocationState.Pressed, p);
             Klatki(1);
+            if (przytrzymany)
+            {
+                GarveVelGame.Dotyk(TouchLocationState.Moved, p);
+                Klatki(1);
+            }
             GarveVelGame.Dotyk(TouchLocationState.Released, p);
             Klatki(1);
         }
@@ -98,12 +103,17 @@ namespace GarveVel.Tests
 
         public int Kasa => Pole<int[][]>("koloKasa")[Pole<int>("ktRunda")][Pole<int>("ktFentetorPos")];
 
-        // SPIN, then a drag to the right across the wheel; waits until the wheel has stopped and gone down
+        // SPIN, taps, then a drag to the right across the wheel; waits until the wheel has stopped and gone down
         public void Zakrec()
         {
             int kto = Pole<int>("telefonKtGracz");
             Dotknij(Pole<Vector2>("button2"));
             Czekaj(() => FazaState.state == FazaState.State.Kreciol);
+            // taps leave the wheel standing: a short one, on the first spin and after one, then two held side by side
+            Dotknij(new Vector2(50, 700));
+            Dotknij(new Vector2(50, 700), true);
+            Dotknij(new Vector2(200, 700), true);
+            Assert.Equal(0f, Pole<float>("kreciol"));
             GarveVelGame.Dotyk(TouchLocationState.Pressed, new Vector2(50, 700));
             Klatki(1);
             for (int x = 80; x <= 480; x += 40)

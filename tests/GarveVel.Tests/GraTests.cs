@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -114,6 +115,19 @@ namespace GarveVel.Tests
 
             Assert.True(g.GrajDoPodium() > 0);
             Assert.Equal(3, g.Pole<int>("ktRunda"));
+
+            // a computer with no consonant left to pick, right or wrong, passes the turn
+            g.Ustaw("wybraneLitery", g.Pole<string>("spolgloski"));
+            g.Ustaw("telefonKtGracz", 1);
+            typeof(GameLevel).GetMethod("AutomatPoprawnaSpolgloska", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.Level, null);
+            Assert.Equal(2, g.Pole<int>("telefonKtGracz"));
+
+            // the tables of the harder computers: with half of the letters shown they sometimes solve
+            MethodInfo boot = typeof(GameLevel).GetMethod("ObliczBoot", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (int kt in new[] { 1, 2 })
+            {
+                Assert.Contains(true, Enumerable.Range(0, 100).Select(i => (bool)boot.Invoke(g.Level, new object[] { kt, 50f, 5 })));
+            }
         }
 
         [Theory]

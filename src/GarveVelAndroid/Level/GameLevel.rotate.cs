@@ -33,7 +33,7 @@ namespace GarveVel
             }
             else
             {
-                AutomatNiepoprawnaSpolgloska();
+                ZmianaGraczaAutomat();
             }
         }
 

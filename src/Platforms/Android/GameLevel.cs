@@ -383,7 +383,7 @@ internal partial class GameLevel : DrawableGameComponent
                     }
 
                     pos2 = TouchSelectMove(new Rectangle(0, 0, (int)(maxWidth * Settings.ScreenScale), (int)(maxHeight * Settings.ScreenScale)), TouchLocationState.Released);
-                    if (pos2 != new Vector2(-1, -1))
+                    if (pos2 != new Vector2(-1, -1) && cPointerMove)
                     {
                         PointerMove pnt1 = (PointerMove)alPointerMove[0];
                         PointerMove pnt2 = (PointerMove)alPointerMove[alPointerMove.Count - 1];
@@ -398,6 +398,7 @@ internal partial class GameLevel : DrawableGameComponent
                             cWyswietlicWynik1 = false;
                             cWyswietlicWynik2 = false;
                         }
+                        cPointerMove = false;
                     }
 
                 }
