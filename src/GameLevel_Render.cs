@@ -203,7 +203,7 @@ namespace GarveVel
             l.X -= lit.X / 2;
 
             spriteBatch.DrawString(font, lng_gameroom_solve_button, l,
-                kt, 0.0f,
+                koloruj, 0.0f,
                 new Vector2(0, 0),
                 Settings.ScreenScale* k, SpriteEffects.None, 1);
 
@@ -220,7 +220,7 @@ namespace GarveVel
 
             if (nieMaKomputera)
             {
-                buttonPass = new Vector2((maxWidth) + Settings.ScreenCenterVector.X -200, y - 75) * Settings.ScreenScale +
+                buttonPass = new Vector2((maxWidth) -200, y - 75) * Settings.ScreenScale +
                Settings.ScreenCenterVector;
 
                 spriteRender.DrawScale(

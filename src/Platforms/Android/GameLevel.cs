@@ -164,7 +164,7 @@ internal partial class GameLevel : DrawableGameComponent
                             // Wyliczamy kasę
 
                             Random rnd = new Random();
-                            ktFentetorPos = rnd.Next(0, 33);
+                            ktFentetorPos = rnd.Next(0, 34);
                             int kasa = koloKasa[ktRunda][ktFentetorPos];
                             automatKasa = kasa;
                             if (kasa > 0)
@@ -226,7 +226,7 @@ internal partial class GameLevel : DrawableGameComponent
                         // Wyliczamy kasę
 
                         Random rnd = new Random();
-                        ktFentetorPos = rnd.Next(0, 33);
+                        ktFentetorPos = rnd.Next(0, 34);
                         int kasa = koloKasa[ktRunda][ktFentetorPos];
                         automatKasa = kasa;
                         if (kasa > 0)
@@ -836,10 +836,10 @@ internal partial class GameLevel : DrawableGameComponent
                         int m = r1.Next(0, 100);
                         if (m < 50) { m = 0; } else { m = 1; }
                         g1.gracz = Tools.RodzajGracza.komputer;
-                        if (m == 0) { g1.imie = imieM[r1.Next(0, imieM.Count-1)].ToString(); }
-                        else { g1.imie = imieW[r1.Next(0, imieW.Count-1)].ToString(); }
-                        g1.kt = r1.Next(1, 9);
-                        while (g1.kt == ktg || g1.kt == kt1) { g1.kt = r1.Next(1, 9); }
+                        if (m == 0) { g1.imie = imieM[r1.Next(0, imieM.Count)].ToString(); }
+                        else { g1.imie = imieW[r1.Next(0, imieW.Count)].ToString(); }
+                        g1.kt = r1.Next(1, 10);
+                        while (g1.kt == ktg || g1.kt == kt1) { g1.kt = r1.Next(1, 10); }
                         kt1 = g1.kt;
                         g1.mezczyzna = m == 0 ? true : false;
                         g1.maxScore = 0;
@@ -1184,10 +1184,10 @@ internal partial class GameLevel : DrawableGameComponent
                         int m = r1.Next(0, 100);
                         if (m < 50) { m = 0; } else { m = 1; }
                         g1.gracz = Tools.RodzajGracza.komputer;
-                        if (m == 0) { g1.imie = imieM[r1.Next(0, imieM.Count - 1)].ToString(); }
-                        else { g1.imie = imieW[r1.Next(0, imieW.Count - 1)].ToString(); }
-                        g1.kt = r1.Next(1, 9);
-                        while (g1.kt == ktg || g1.kt==kt1) { g1.kt = r1.Next(1, 9); }
+                        if (m == 0) { g1.imie = imieM[r1.Next(0, imieM.Count)].ToString(); }
+                        else { g1.imie = imieW[r1.Next(0, imieW.Count)].ToString(); }
+                        g1.kt = r1.Next(1, 10);
+                        while (g1.kt == ktg || g1.kt==kt1) { g1.kt = r1.Next(1, 10); }
                         kt1 = g1.kt;
                         g1.mezczyzna = m == 0 ? true : false;
                         g1.maxScore = 0;

@@ -95,7 +95,7 @@ namespace GarveVel
             roS = "";
 
             Random r = new Random();
-            ktFentetorPos = r.Next(0, 33);
+            ktFentetorPos = r.Next(0, 34);
 
             fentetorRotate = koloStart[ktFentetorPos];
 
