@@ -103,9 +103,11 @@ namespace GarveVel.Tests
 
         public int Kasa => Pole<int[][]>("koloKasa")[Pole<int>("ktRunda")][Pole<int>("ktFentetorPos")];
 
-        // SPIN, taps, then a drag to the right across the wheel; waits until the wheel has stopped and gone down
+        // at the user's turn: SPIN, taps, then a drag to the right across the wheel; waits until the wheel has stopped
+        // and gone down
         public void Zakrec()
         {
+            Czekaj(() => FazaState.state == FazaState.State.WyborAkcji && Gracz.gracz == Tools.RodzajGracza.user, 120);
             int kto = Pole<int>("telefonKtGracz");
             Dotknij(Pole<Vector2>("button2"));
             Czekaj(() => FazaState.state == FazaState.State.Kreciol);
