@@ -36,6 +36,8 @@ namespace GarveVel.Tests
 
         public void Ustaw(string nazwa, object wartosc) => typeof(GameLevel).GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(Level, wartosc);
 
+        public object Wywolaj(string nazwa, params object[] argumenty) => typeof(GameLevel).GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Level, argumenty);
+
         public void Klatki(int ile)
         {
             for (int i = 0; i < ile && !zamknieta; i++)

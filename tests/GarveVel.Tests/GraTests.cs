@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -119,14 +118,13 @@ namespace GarveVel.Tests
             // a computer with no consonant left to pick, right or wrong, passes the turn
             g.Ustaw("wybraneLitery", g.Pole<string>("spolgloski"));
             g.Ustaw("telefonKtGracz", 1);
-            typeof(GameLevel).GetMethod("AutomatPoprawnaSpolgloska", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.Level, null);
+            g.Wywolaj("AutomatPoprawnaSpolgloska");
             Assert.Equal(2, g.Pole<int>("telefonKtGracz"));
 
             // the tables of the harder computers: with half of the letters shown they sometimes solve
-            MethodInfo boot = typeof(GameLevel).GetMethod("ObliczBoot", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (int kt in new[] { 1, 2 })
             {
-                Assert.Contains(true, Enumerable.Range(0, 100).Select(i => (bool)boot.Invoke(g.Level, new object[] { kt, 50f, 5 })));
+                Assert.Contains(true, Enumerable.Range(0, 100).Select(i => (bool)g.Wywolaj("ObliczBoot", kt, 50f, 5)));
             }
         }
 
@@ -140,7 +138,7 @@ namespace GarveVel.Tests
             using Gra g = new Gra();
             g.Klatki(1);
             g.Ustaw("language", jezyk);
-            typeof(GameLevel).GetMethod("Lokalizacja", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.Level, null);
+            g.Wywolaj("Lokalizacja");
             Assert.Equal(trening, g.Pole<string>("lng_trening"));
             string litery = g.Pole<string>("spolgloski") + g.Pole<string>("samogloski");
             string klawiatura = string.Concat(g.Pole<ArrayList>("alKeys_3").Cast<Key>().Select(k => k.key));
@@ -150,7 +148,7 @@ namespace GarveVel.Tests
             for (int i = 0; i < pytania.Length; i++)
             {
                 g.Pole<Tools.Hero>("heroAttr").ktHaslo = i;
-                typeof(GameLevel).GetMethod("PrzygotowaniaHasla", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.Level, null);
+                g.Wywolaj("PrzygotowaniaHasla");
                 string haslo = g.Pole<string>("aktHaslo");
                 Assert.NotEqual("", g.Pole<string>("pytanieText"));
                 Assert.All(haslo.Where(c => c != '#' && c != '|'), c => { Assert.Contains(c, litery); Assert.Contains(c, klawiatura); });

@@ -81,10 +81,10 @@ namespace GarveVel.Tests
             Tools.Hero hero = g.Pole<Tools.Hero>("heroAttr");
             hero.sLevel = 26;
             hero.level = 1;
-            typeof(GameLevel).GetMethod("WorldNewLevel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.Level, null);
+            g.Wywolaj("WorldNewLevel");
             Assert.Equal((0, 2, 2), (hero.sLevel, hero.level, hero.wLevel));
             g.Ustaw("language", "el");
-            typeof(GameLevel).GetMethod("Lokalizacja", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.Level, null);
+            g.Wywolaj("Lokalizacja");
             g.Klatki(2);
             Assert.Equal("Βερολίνο", g.Pole<string[]>("lng_world_city")[0]);
             Assert.Equal("Μόναχο", g.Pole<string[]>("lng_world_city")[10]);
