@@ -122,7 +122,7 @@ namespace GarveVel
     private void DrawIntro(SpriteBatch spriteBatch, SpriteRender spriteRender)
     {
       Vector2 pos = new Vector2(0, 0);
-      spriteRender.DrawScale(mcgTexture.Sprite("logo"), pos * Settings.ScreenScale + Settings.ScreenCenterVector, new Vector2(Settings.ScreenScale * 2, Settings.ScreenScale * 2), Color.White, (0), SpriteEffects.None);
+      spriteRender.DrawScale(spriteLogo.Sprite("logo"), pos * Settings.ScreenScale + Settings.ScreenCenterVector, new Vector2(Settings.ScreenScale * 2, Settings.ScreenScale * 2), Color.White, (0), SpriteEffects.None);
 
       float scale = 1.0f;
       float ratio = GraphicsDevice.Viewport.Width / 10 + 1;
@@ -139,7 +139,7 @@ namespace GarveVel
       int alphaInt = (int)MathHelper.Clamp(mAlphaValue, 0, 255);
       Color col = new Color(255, 255, 255, alphaInt);
 
-      spriteRender.DrawScale(mcgTexture.Sprite("black"), new Vector2(0, 0) * Settings.ScreenScale, new Vector2(scale, scale), col, (0), SpriteEffects.None);
+      spriteRender.DrawScale(spriteLogo.Sprite("black"), new Vector2(0, 0) * Settings.ScreenScale, new Vector2(scale, scale), col, (0), SpriteEffects.None);
     }
 
     public void Draw(SpriteBatch spriteBatch, SpriteRender spriteRender, GameTime gameTime)
@@ -210,7 +210,7 @@ namespace GarveVel
           DrawKeyboard(spriteBatch, spriteRender, "", "", tmpKtKlaw);
         }
 
-        DrawFentetor(spriteRender, new Vector2(maxWidth / 2, maxHeight + kreciolY), 1.0f);
+        DrawKolo(spriteRender, new Vector2(maxWidth / 2, maxHeight + kreciolY), 1.0f);
 
         DrawAvatars(spriteBatch, spriteRender);
 
@@ -299,7 +299,7 @@ namespace GarveVel
       spriteBatch.End();
     }
 
-    public static bool isInternetConnecion()
+    public static bool isInternetConnection()
     {
       try
       {
@@ -340,7 +340,7 @@ namespace GarveVel
     {
       if (cReklama && heroAttr.vip != 10)
       {
-        if (!isInternetConnecion())
+        if (!isInternetConnection())
         {
           cButtonInternet = true;
           return;
@@ -362,7 +362,7 @@ namespace GarveVel
     {
       if (cReklama && heroAttr.vip != 10)
       {
-        if (!isInternetConnecion())
+        if (!isInternetConnection())
         {
           cButtonInternet = true;
           return;
@@ -464,8 +464,8 @@ namespace GarveVel
     {
       rot = 0.0f;
       Random rnd = new Random();
-      ktFentetorPos = rnd.Next(0, 34);
-      fentetorRotate = koloStart[ktFentetorPos];
+      ktKoloPos = rnd.Next(0, 34);
+      koloRotate = koloStart[ktKoloPos];
       odgadnietaSpolgloska = false;
       telefonKtGracz++;
       if (telefonKtGracz >= telefonGracze.Count)
@@ -516,7 +516,7 @@ namespace GarveVel
 
         ukrHaslo = str1;
 
-        int score = koloKasa[ktRunda][ktFentetorPos];
+        int score = koloKasa[ktRunda][ktKoloPos];
 
         Tools.Gracz gr = (Tools.Gracz)telefonGracze[telefonKtGracz];
         gr.score += score * wysp;
@@ -618,8 +618,8 @@ namespace GarveVel
         roS = "";
 
         Random rnd = new Random();
-        ktFentetorPos = rnd.Next(0, 34);
-        fentetorRotate = koloStart[ktFentetorPos];
+        ktKoloPos = rnd.Next(0, 34);
+        koloRotate = koloStart[ktKoloPos];
 
         for (int i = 0; i < telefonGracze.Count; i++)
         {
@@ -726,8 +726,8 @@ namespace GarveVel
       kreciolY = 1150;
       rot = 0;
       Random rnd = new Random();
-      ktFentetorPos = rnd.Next(0, 34);
-      fentetorRotate = koloStart[ktFentetorPos];
+      ktKoloPos = rnd.Next(0, 34);
+      koloRotate = koloStart[ktKoloPos];
 
       telefonKtGracz = 0;
 
@@ -737,7 +737,7 @@ namespace GarveVel
       tmpHaslo = "";
     }
 
-    bool ObliczBoot(int kt,float ratio, int co)
+    bool ObliczBot(int kt,float ratio, int co)
     {
       float r1 = 0, r2 = 0;
       float r3 = 0, r4 = 0;

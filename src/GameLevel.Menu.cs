@@ -41,8 +41,8 @@ namespace GarveVel
             string spr;
 
 
-            float xxw = 75;
-            float zzw = (float)(maxWidth / 2 - 213);
+            float tabOffset = 75;
+            float tabX = (float)(maxWidth / 2 - 213);
             if (setAvatarTab == 1)
             {
                 spr = "bk6";
@@ -53,14 +53,14 @@ namespace GarveVel
             }
 
 
-            buttonTab1 = new Vector2(zzw, h + xxw) * Settings.ScreenScale + Settings.ScreenCenterVector;
+            buttonTab1 = new Vector2(tabX, h + tabOffset) * Settings.ScreenScale + Settings.ScreenCenterVector;
             spriteRender.DrawScale(spriteKey.Sprite(spr), buttonTab1, new Vector2((Settings.ScreenScale) * 2, (Settings.ScreenScale) * 2), Color.White, 0.0f, SpriteEffects.None);
 
 
             float s1 = 0.4f;
 
             string st = lng_avatar_change_woman;
-            Vector2 dzpos = new Vector2(zzw, h + xxw);
+            Vector2 dzpos = new Vector2(tabX, h + tabOffset);
             Vector2 spr1 = spriteKey.Sprite("bk5").Size * new Vector2(2, 2);
             Vector2 s2 = new Vector2(font.MeasureString(st).X, font.MeasureString(st).Y) * s1;
 
@@ -69,7 +69,7 @@ namespace GarveVel
             spriteBatch.DrawString(font, st, (pos1w) * Settings.ScreenScale + Settings.ScreenCenterVector, Color.White, 0, new Vector2(0f, 0f), s1 * Settings.ScreenScale, SpriteEffects.None, 1f);
 
 
-            zzw = (float)(maxWidth / 2);
+            tabX = (float)(maxWidth / 2);
             if (setAvatarTab == 0)
             {
                 spr = "bk6";
@@ -79,13 +79,13 @@ namespace GarveVel
                 spr = "bk5";
             }
 
-            buttonTab2 = new Vector2(zzw, h + xxw) * Settings.ScreenScale + Settings.ScreenCenterVector;
+            buttonTab2 = new Vector2(tabX, h + tabOffset) * Settings.ScreenScale + Settings.ScreenCenterVector;
             spriteRender.DrawScale(spriteKey.Sprite(spr), buttonTab2, new Vector2((Settings.ScreenScale) * 2, (Settings.ScreenScale) * 2), Color.White, 0.0f, SpriteEffects.None);
 
 
 
             st = lng_avatar_change_man;
-            Vector2 dzpos1 = new Vector2(zzw, h + xxw);
+            Vector2 dzpos1 = new Vector2(tabX, h + tabOffset);
             Vector2 spr2 = spriteKey.Sprite("bk5").Size * new Vector2(2, 2);
             Vector2 s3 = new Vector2(font.MeasureString(st).X, font.MeasureString(st).Y) * s1;
 
@@ -95,18 +95,18 @@ namespace GarveVel
 
 
             int nBt = 0;
-            float[] xxx = new float[9];
-            xxx[0] = (float)(maxWidth / 4);
-            xxx[1] = (float)(maxWidth / 4 + maxWidth / 4);
-            xxx[2] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
-            xxx[3] = (float)(maxWidth / 4);
-            xxx[4] = (float)(maxWidth / 4 + maxWidth / 4);
-            xxx[5] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
-            xxx[6] = (float)(maxWidth / 4);
-            xxx[7] = (float)(maxWidth / 4 + maxWidth / 4);
-            xxx[8] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
+            float[] avX = new float[9];
+            avX[0] = (float)(maxWidth / 4);
+            avX[1] = (float)(maxWidth / 4 + maxWidth / 4);
+            avX[2] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
+            avX[3] = (float)(maxWidth / 4);
+            avX[4] = (float)(maxWidth / 4 + maxWidth / 4);
+            avX[5] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
+            avX[6] = (float)(maxWidth / 4);
+            avX[7] = (float)(maxWidth / 4 + maxWidth / 4);
+            avX[8] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
 
-            float yyy = 175;
+            float avY = 175;
 
             buttonAv = new Vector2[9];
             imageAv = new Vector2[9];
@@ -117,8 +117,8 @@ namespace GarveVel
                 {
                     for (i = 0; i < 3; i++)
                     {
-                        buttonAv[nBt] = new Vector2(xxx[nBt] - 64, yyy) * Settings.ScreenScale + Settings.ScreenCenterVector;
-                        imageAv[nBt] = new Vector2(xxx[nBt], yyy) * Settings.ScreenScale + Settings.ScreenCenterVector;
+                        buttonAv[nBt] = new Vector2(avX[nBt] - 64, avY) * Settings.ScreenScale + Settings.ScreenCenterVector;
+                        imageAv[nBt] = new Vector2(avX[nBt], avY) * Settings.ScreenScale + Settings.ScreenCenterVector;
 
                         spriteRender.DrawScale(spriteAvatarW.Sprite("w" + (nBt + 1).ToString() + "_1"), imageAv[nBt], new Vector2(Settings.ScreenScale, Settings.ScreenScale), Color.White, 0.0f, SpriteEffects.None);
 
@@ -130,7 +130,7 @@ namespace GarveVel
 
                         nBt++;
                     }
-                    yyy += 140;
+                    avY += 140;
                 }
             }
             else
@@ -139,8 +139,8 @@ namespace GarveVel
                 {
                     for (i = 0; i < 3; i++)
                     {
-                        buttonAv[nBt] = new Vector2(xxx[nBt] - 64, yyy) * Settings.ScreenScale + Settings.ScreenCenterVector;
-                        imageAv[nBt] = new Vector2(xxx[nBt], yyy) * Settings.ScreenScale + Settings.ScreenCenterVector;
+                        buttonAv[nBt] = new Vector2(avX[nBt] - 64, avY) * Settings.ScreenScale + Settings.ScreenCenterVector;
+                        imageAv[nBt] = new Vector2(avX[nBt], avY) * Settings.ScreenScale + Settings.ScreenCenterVector;
 
                         spriteRender.DrawScale(spriteAvatarM.Sprite("m" + (nBt + 1).ToString() + "_1"), imageAv[nBt], new Vector2(Settings.ScreenScale, Settings.ScreenScale), Color.White, 0.0f, SpriteEffects.None);
 
@@ -156,7 +156,7 @@ namespace GarveVel
 
                         nBt++;
                     }
-                    yyy += 140;
+                    avY += 140;
                 }
             }
 

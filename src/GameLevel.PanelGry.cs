@@ -145,13 +145,13 @@ namespace GarveVel
                     lit = new Vector2(
                     font.MeasureString(ttx[t]).X * Settings.ScreenScale * k,
                      0);
-                    float yn = (maxWidth / 2f) - (lit.X / 2);
-                    float xn = l.Y + (t * 45) + 90;
+                    float xn = (maxWidth / 2f) - (lit.X / 2);
+                    float yn = l.Y + (t * 45) + 90;
 
-                    yn = yn * Settings.ScreenScale + Settings.ScreenCenterVector.X;
+                    xn = xn * Settings.ScreenScale + Settings.ScreenCenterVector.X;
 
 
-                    Vector2 position1 = new Vector2(yn, xn);
+                    Vector2 position1 = new Vector2(xn, yn);
 
 
                     spriteBatch.DrawString(font, ttx[t], position1, Color.Yellow, 0.0f,
@@ -299,7 +299,7 @@ namespace GarveVel
 
                (new Vector2(257, (y-45) ) * Settings.ScreenScale) + Settings.ScreenCenterVector, new Vector2(Settings.ScreenScale*2, Settings.ScreenScale*2), Color.White, 0, SpriteEffects.None);
 
-                string toex = koloKasa[ktRunda][ktFentetorPos].ToString();
+                string toex = koloKasa[ktRunda][ktKoloPos].ToString();
                 
 
                 Vector2 pvx1 = new Vector2(  maxWidth/2  - (spriteKey.Sprite("bk3").Size.X)/2, (y - 45)+12);

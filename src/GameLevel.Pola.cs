@@ -39,7 +39,7 @@ namespace GarveVel
 
         SpriteFont font;
         SpriteFont font2;
-        SpriteSheet spriteFentetor;
+        SpriteSheet spriteKolo;
         SpriteSheet spriteBg;
         SpriteSheet spriteBg2;
         SpriteSheet spriteTbl;
@@ -48,10 +48,10 @@ namespace GarveVel
         SpriteSheet spriteAvatarW;
         SpriteSheet spriteAvatarP;
         SpriteSheet spriteButtons;
-        SpriteSheet[] spriteWhells;
+        SpriteSheet[] spriteWheels;
         SpriteSheet spriteTitle;
         SpriteSheet spriteBravo;
-        SpriteSheet mcgTexture;
+        SpriteSheet spriteLogo;
         SpriteSheet spriteRek;
         SpriteSheet spriteWorld;
         SoundEffect[] sfx;
@@ -127,8 +127,8 @@ namespace GarveVel
         int setAvatarTab;
 
         // koło
-        float fentetorRotate;
-        int ktFentetorPos;
+        float koloRotate;
+        int ktKoloPos;
         float kreciol;
         float kreciolY;
         float rotKreciol;

@@ -40,7 +40,7 @@ namespace GarveVel
             SetupScale();
 
             SpriteSheetLoader loader = new SpriteSheetLoader(game.Content, GraphicsDevice);
-            spriteFentetor = loader.Load("fentetor", game);
+            spriteKolo = loader.Load("fentetor", game);
             spriteBg = loader.Load("background1", game);
             spriteBg2 = loader.Load("background2", game);
             spriteTbl = loader.Load("tablica", game);
@@ -50,15 +50,15 @@ namespace GarveVel
             spriteAvatarP = loader.Load("p", game);
             spriteButtons = loader.Load("buttons", game);
 
-            spriteWhells = new SpriteSheet[4];
-            spriteWhells[0] = loader.Load("fentetor1", game);
-            spriteWhells[1] = loader.Load("fentetor2", game);
-            spriteWhells[2] = loader.Load("fentetor3", game);
-            spriteWhells[3] = loader.Load("fentetor4", game);
+            spriteWheels = new SpriteSheet[4];
+            spriteWheels[0] = loader.Load("fentetor1", game);
+            spriteWheels[1] = loader.Load("fentetor2", game);
+            spriteWheels[2] = loader.Load("fentetor3", game);
+            spriteWheels[3] = loader.Load("fentetor4", game);
 
             spriteTitle = loader.Load("title", game);
             spriteBravo = loader.Load("bravo", game);
-            mcgTexture = loader.Load("quarenex", game);
+            spriteLogo = loader.Load("quarenex", game);
             spriteRek = loader.Load("rek", game);
             spriteWorld = loader.Load("world", game);
 
@@ -95,9 +95,9 @@ namespace GarveVel
             roS = "";
 
             Random r = new Random();
-            ktFentetorPos = r.Next(0, 34);
+            ktKoloPos = r.Next(0, 34);
 
-            fentetorRotate = koloStart[ktFentetorPos];
+            koloRotate = koloStart[ktKoloPos];
 
             font = game.Content.Load<SpriteFont>("verdana");
             font2 = game.Content.Load<SpriteFont>("verdana2");
@@ -355,13 +355,13 @@ namespace GarveVel
 
 
         //rysowanie koła
-        private void DrawFentetor(SpriteRender spriteRender, Vector2 pos, float scale)
+        private void DrawKolo(SpriteRender spriteRender, Vector2 pos, float scale)
         {
             float tmp = scale * 2;
 
             spriteRender.DrawScale
             (
-                   spriteFentetor.Sprite("stp"),
+                   spriteKolo.Sprite("stp"),
                    (pos * GameLevel.Settings.ScreenScale) - (new Vector2(0, 265 * tmp) * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
                    new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * (tmp / 2),
                    Color.White,
@@ -372,11 +372,11 @@ namespace GarveVel
 
             spriteRender.DrawScale
             (
-                   spriteWhells[ktRunda].Sprite("k" + (ktRunda + 1)),
+                   spriteWheels[ktRunda].Sprite("k" + (ktRunda + 1)),
                    (pos * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
                    new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * scale,
                    Color.White,
-                   fentetorRotate,
+                   koloRotate,
                    SpriteEffects.None
             );
 
@@ -386,7 +386,7 @@ namespace GarveVel
             {
                 for (int j = 0; j < stCol[0].Length; j++)
                 {
-                    if (fentetorRotate >= stCol[0][j] + stRange[i] && fentetorRotate <= stCol[1][j] + stRange[i])
+                    if (koloRotate >= stCol[0][j] + stRange[i] && koloRotate <= stCol[1][j] + stRange[i])
                     {
                         valSuper = stCol[2][j];
 
@@ -398,88 +398,88 @@ namespace GarveVel
                 }
             }
 
-            int tmpFentetorPos = ktFentetorPos;
+            int tmpKoloPos = ktKoloPos;
 
-            float tmp2 = fentetorRotate;
+            float tmp2 = koloRotate;
 
             if (tmp2 >= 6.130136f && tmp2 < 6.315187f)
-                ktFentetorPos = 0;
+                ktKoloPos = 0;
             else if (tmp2 >= 6.315187f || tmp2 < 0.2200389f)
-                ktFentetorPos = 1;
+                ktKoloPos = 1;
             else if (tmp2 >= 0.2200389f && tmp2 < 0.4000098f)
-                ktFentetorPos = 2;
+                ktKoloPos = 2;
             else if (tmp2 >= 0.4000098f && tmp2 < 0.5900413f)
-                ktFentetorPos = 3;
+                ktKoloPos = 3;
             else if (tmp2 >= 0.5900413f && tmp2 < 0.775022f)
-                ktFentetorPos = 4;
+                ktKoloPos = 4;
             else if (tmp2 >= 0.775022f && tmp2 < 0.9600027f)
-                ktFentetorPos = 5;
+                ktKoloPos = 5;
             else if (tmp2 >= 0.9600027f && tmp2 < 1.140015f)
-                ktFentetorPos = 6;
+                ktKoloPos = 6;
             else if (tmp2 >= 1.140015f && tmp2 < 1.33002f)
-                ktFentetorPos = 7;
+                ktKoloPos = 7;
             else if (tmp2 >= 1.33002f && tmp2 < 1.510035f)
-                ktFentetorPos = 8;
+                ktKoloPos = 8;
             else if (tmp2 >= 1.510035f && tmp2 < 1.695045f)
-                ktFentetorPos = 9;
+                ktKoloPos = 9;
             else if (tmp2 >= 1.695045f && tmp2 < 1.880005f)
-                ktFentetorPos = 10;
+                ktKoloPos = 10;
             else if (tmp2 >= 1.880005f && tmp2 < 2.06502f)
-                ktFentetorPos = 11;
+                ktKoloPos = 11;
             else if (tmp2 >= 2.06502f && tmp2 < 2.250021f)
-                ktFentetorPos = 12;
+                ktKoloPos = 12;
             else if (tmp2 >= 2.250021f && tmp2 < 2.435022f)
-                ktFentetorPos = 13;
+                ktKoloPos = 13;
             else if (tmp2 >= 2.435022f && tmp2 < 2.62503f)
-                ktFentetorPos = 14;
+                ktKoloPos = 14;
             else if (tmp2 >= 2.62503f && tmp2 < 2.810031f)
-                ktFentetorPos = 15;
+                ktKoloPos = 15;
             else if (tmp2 >= 2.810031f && tmp2 < 2.995032f)
-                ktFentetorPos = 16;
+                ktKoloPos = 16;
             else if (tmp2 >= 2.995032f && tmp2 < 3.180032f)
-                ktFentetorPos = 17;
+                ktKoloPos = 17;
             else if (tmp2 >= 3.180032f && tmp2 < 3.365033f)
-                ktFentetorPos = 18;
+                ktKoloPos = 18;
             else if (tmp2 >= 3.365033f && tmp2 < 3.545078f)
-                ktFentetorPos = 19;
+                ktKoloPos = 19;
             else if (tmp2 >= 3.545078f && tmp2 < 3.725072f)
-                ktFentetorPos = 20;
+                ktKoloPos = 20;
             else if (tmp2 >= 3.725072f && tmp2 < 3.910073f)
-                ktFentetorPos = 21;
+                ktKoloPos = 21;
             else if (tmp2 >= 3.910073f && tmp2 < 4.095073f)
-                ktFentetorPos = 22;
+                ktKoloPos = 22;
             else if (tmp2 >= 4.095073f && tmp2 < 4.280074f)
-                ktFentetorPos = 23;
+                ktKoloPos = 23;
             else if (tmp2 >= 4.280074f && tmp2 < 4.465075f)
-                ktFentetorPos = 24;
+                ktKoloPos = 24;
             else if (tmp2 >= 4.465075f && tmp2 < 4.645069f)
-                ktFentetorPos = 25;
+                ktKoloPos = 25;
             else if (tmp2 >= 4.645069f && tmp2 < 4.83012f)
-                ktFentetorPos = 26;
+                ktKoloPos = 26;
             else if (tmp2 >= 4.83012f && tmp2 < 5.015071f)
-                ktFentetorPos = 27;
+                ktKoloPos = 27;
             else if (tmp2 >= 5.015071f && tmp2 < 5.200072f)
-                ktFentetorPos = 28;
+                ktKoloPos = 28;
             else if (tmp2 >= 5.200072f && tmp2 < 5.385123f)
-                ktFentetorPos = 29;
+                ktKoloPos = 29;
             else if (tmp2 >= 5.385123f && tmp2 < 5.565167f)
-                ktFentetorPos = 30;
+                ktKoloPos = 30;
             else if (tmp2 >= 5.565167f && tmp2 < 5.760482f)
-                ktFentetorPos = 31;
+                ktKoloPos = 31;
             else if (tmp2 >= 5.760482f && tmp2 < 5.945132f)
-                ktFentetorPos = 32;
+                ktKoloPos = 32;
             else if (tmp2 >= 5.945132f && tmp2 < 6.130136f)
-                ktFentetorPos = 33;
+                ktKoloPos = 33;
 
 
-            if (tmpFentetorPos != ktFentetorPos)
+            if (tmpKoloPos != ktKoloPos)
             {
                 PlaySfx(0);
             }
 
             spriteRender.DrawScale
             (
-                    spriteFentetor.Sprite("st"),
+                    spriteKolo.Sprite("st"),
                     (pos * GameLevel.Settings.ScreenScale) - (new Vector2(0, 275 * tmp) * GameLevel.Settings.ScreenScale) + GameLevel.Settings.ScreenCenterVector,
                     new Vector2(GameLevel.Settings.ScreenScale, GameLevel.Settings.ScreenScale) * tmp,
                     Color.White,

@@ -123,7 +123,7 @@ internal partial class GameLevel : DrawableGameComponent
                                 break;
                         }
                     }
-                    float ilelzero = (ile2 * 100) / ile;
+                    float procentOdkrytych = (ile2 * 100) / ile;
 
                     bool czyBrakSpolglosek = !CzySpolgloski();
                     bool czyBrakSamoglosek = !CzySamogloski();
@@ -131,17 +131,17 @@ internal partial class GameLevel : DrawableGameComponent
                     if (odgadnietaSpolgloska || czyBrakSpolglosek)
                     {
                         // Odgadnięte wszystkie spółgłoski lub brak spółgłosek
-                        if (ObliczBoot(0, ilelzero, 4))
+                        if (ObliczBot(0, procentOdkrytych, 4))
                         {
-                            if (ObliczBoot(0, ilelzero, 5))
+                            if (ObliczBot(0, procentOdkrytych, 5))
                             {
                                 AutomatOdgadywanieHasla();
                             }
                         }
-                        else if (ObliczBoot(0, ilelzero, 1) && !czyBrakSamoglosek && gracz.score > 199)
+                        else if (ObliczBot(0, procentOdkrytych, 1) && !czyBrakSamoglosek && gracz.score > 199)
                         {
                             // Kupimy samogłoskę
-                            if (ObliczBoot(0, ilelzero, 2))
+                            if (ObliczBot(0, procentOdkrytych, 2))
                             {
                                 // Poprawna samogłoska
                                 AutomatPoprawnaSamogloska();
@@ -164,13 +164,13 @@ internal partial class GameLevel : DrawableGameComponent
                             // Wyliczamy kasę
 
                             Random rnd = new Random();
-                            ktFentetorPos = rnd.Next(0, 34);
-                            int kasa = koloKasa[ktRunda][ktFentetorPos];
+                            ktKoloPos = rnd.Next(0, 34);
+                            int kasa = koloKasa[ktRunda][ktKoloPos];
                             automatKasa = kasa;
                             if (kasa > 0)
                             {
                                 // Kasa
-                                if (ObliczBoot(0, ilelzero, 0)) { AutomatPoprawnaSpolgloska(); }
+                                if (ObliczBot(0, procentOdkrytych, 0)) { AutomatPoprawnaSpolgloska(); }
                                 else { AutomatNiepoprawnaSpolgloska(); }
                             }
                             else if (kasa == 0)
@@ -203,7 +203,7 @@ internal partial class GameLevel : DrawableGameComponent
                         else if (gracz.score > 199)
                         {
                             // Kupimy samogłoskę
-                            if (ObliczBoot(0, ilelzero, 2) && gracz.score > 199)
+                            if (ObliczBot(0, procentOdkrytych, 2) && gracz.score > 199)
                             {
                                 // Poprawna samogłoska
                                 AutomatPoprawnaSamogloska();
@@ -226,13 +226,13 @@ internal partial class GameLevel : DrawableGameComponent
                         // Wyliczamy kasę
 
                         Random rnd = new Random();
-                        ktFentetorPos = rnd.Next(0, 34);
-                        int kasa = koloKasa[ktRunda][ktFentetorPos];
+                        ktKoloPos = rnd.Next(0, 34);
+                        int kasa = koloKasa[ktRunda][ktKoloPos];
                         automatKasa = kasa;
                         if (kasa > 0)
                         {
                             // Kasa
-                            if (ObliczBoot(0, ilelzero, 0)) { AutomatPoprawnaSpolgloska(); }
+                            if (ObliczBot(0, procentOdkrytych, 0)) { AutomatPoprawnaSpolgloska(); }
                             else { AutomatNiepoprawnaSpolgloska(); }
                         }
                         else if (kasa == 0)
@@ -265,7 +265,7 @@ internal partial class GameLevel : DrawableGameComponent
                     else if (gracz.score > 199)
                     {
                         // Kupimy samogłoskę
-                        if (ObliczBoot(0, ilelzero, 2) && gracz.score > 199)
+                        if (ObliczBot(0, procentOdkrytych, 2) && gracz.score > 199)
                         {
                             // Poprawna samogłoska
                             AutomatPoprawnaSamogloska();
@@ -375,7 +375,7 @@ internal partial class GameLevel : DrawableGameComponent
                                 float ilelicz = (pnt.pos.X - pnt1.pos.X) * screenScaleWidth / 20 * (float)gameTime.ElapsedGameTime.TotalSeconds;
                                 if (ilelicz > 0)
                                 {
-                                    fentetorRotate += ilelicz;
+                                    koloRotate += ilelicz;
                                 }
                                 rotKreciol = ilelicz;
                             }
@@ -469,11 +469,11 @@ internal partial class GameLevel : DrawableGameComponent
                 float t = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                 if (kreciol > 0)
                 {
-                    fentetorRotate += (kreciol / 1000) * t;
+                    koloRotate += (kreciol / 1000) * t;
                     kreciol -= 0.0028571426f;
                     if (kreciol < 0)
                     {
-                        if (koloKasa[ktRunda][ktFentetorPos] < 1) { PlaySfx(5); }
+                        if (koloKasa[ktRunda][ktKoloPos] < 1) { PlaySfx(5); }
                         kreciol = 0;
                         nextState = FazaState.State.Zakrecone;
                         zliPauza = 0;
@@ -482,7 +482,7 @@ internal partial class GameLevel : DrawableGameComponent
                 }
                 if (FazaState.state == FazaState.State.Zakrecone)
                 {
-                    int kasa = koloKasa[ktRunda][ktFentetorPos];
+                    int kasa = koloKasa[ktRunda][ktKoloPos];
                     if (kasa > 0)
                     {
                         FazaState.state = FazaState.State.ZjazdKreciola;
@@ -503,7 +503,7 @@ internal partial class GameLevel : DrawableGameComponent
                 }
 
 
-                if (fentetorRotate > 6.322f) { fentetorRotate = 0.040f; }
+                if (koloRotate > 6.322f) { koloRotate = 0.040f; }
 
                 if (FazaState.state == FazaState.State.WjazdKreciola)
                 {
@@ -881,7 +881,7 @@ internal partial class GameLevel : DrawableGameComponent
                 }
 
                 float t = (float)gameTime.ElapsedGameTime.TotalSeconds;
-                fentetorRotate += t * 0.5f;
+                koloRotate += t * 0.5f;
             }
             else if(GameState.stateGame == GameState.StateGame.MainMenu && cOpcje)
             {
@@ -1203,7 +1203,7 @@ internal partial class GameLevel : DrawableGameComponent
         if (GameState.stateGame == GameState.StateGame.Intro)
         {
             float t = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
-            fentetorRotate += 0.0008f * t;
+            koloRotate += 0.0008f * t;
             nowTimeZ = gameTime.TotalGameTime;
             dtFrameZ = nowTimeZ - previousFrameChangeTimeZ;
             timePerFrameZ = TimeSpan.FromSeconds((float)0.020f);

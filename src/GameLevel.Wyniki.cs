@@ -68,23 +68,23 @@ namespace GarveVel
             buttonConfirmOk.Width = (int)(131 * Settings.ScreenScale);
             buttonConfirmOk.Height = (int)(62 * Settings.ScreenScale);
 
-            string[] wordsy = lng_options_rateapp.Split(new char[] { '#' });
+            string[] lines = lng_options_rateapp.Split(new char[] { '#' });
             float textScale = 0.7f;
-            Vector2 c2 = new Vector2(font.MeasureString(wordsy[0]).X * Settings.ScreenScale * textScale, 0); // Get the string length on the screen using the SpriteFont
+            Vector2 c2 = new Vector2(font.MeasureString(lines[0]).X * Settings.ScreenScale * textScale, 0); // Get the string length on the screen using the SpriteFont
             Vector2 c21 = new Vector2(maxWidth / 2, (maxHeight / 2) - 100) * Settings.ScreenScale + Settings.ScreenCenterVector; // Center it Horizontally across the player's screen (centered - half string length)
             c21.X -= c2.X / 2;
-            spriteBatch.DrawString(font, wordsy[0], c21 + new Vector2(-2, -2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
-            spriteBatch.DrawString(font, wordsy[0], c21 + new Vector2(2, 2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
-            spriteBatch.DrawString(font, wordsy[0], c21, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font, lines[0], c21 + new Vector2(-2, -2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font, lines[0], c21 + new Vector2(2, 2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font, lines[0], c21, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
 
-            if (wordsy.Length > 1)
+            if (lines.Length > 1)
             {
-                c2 = new Vector2(font.MeasureString(wordsy[1]).X * Settings.ScreenScale * textScale, 0);
+                c2 = new Vector2(font.MeasureString(lines[1]).X * Settings.ScreenScale * textScale, 0);
                 c21 = new Vector2(maxWidth / 2, (maxHeight / 2) - 50) * Settings.ScreenScale + Settings.ScreenCenterVector;
                 c21.X -= c2.X / 2;
-                spriteBatch.DrawString(font, wordsy[1], c21 + new Vector2(-2, -2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, wordsy[1], c21 + new Vector2(2, 2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, wordsy[1], c21, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, lines[1], c21 + new Vector2(-2, -2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, lines[1], c21 + new Vector2(2, 2), Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, lines[1], c21, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), Settings.ScreenScale * textScale, SpriteEffects.None, 1);
             }
 
         }
@@ -154,16 +154,16 @@ namespace GarveVel
 
             Vector2 tblPos = new Vector2(maxWidth / 2 - (spriteTbl.Sprite("tbl_1").Size.X / 2), c + 100);
             Vector2 tblPos3 = tblPos + new Vector2(spriteTbl.Sprite("tbl_1").Size.X - spriteTbl.Sprite("tbl_3").Size.X / 2, 0);
-            float yoyo = 1.3f;
+            float textScale = 1.3f;
             Vector2 tmpSize = spriteTbl.Sprite("tbl_1").Size;
-            Vector2 tmpPos = new Vector2(font2.MeasureString(l).X, font2.MeasureString(l).Y) * yoyo;
+            Vector2 tmpPos = new Vector2(font2.MeasureString(l).X, font2.MeasureString(l).Y) * textScale;
             Vector2 tmpPos2 = tblPos + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
 
             spriteRender.DrawScale(spriteTbl.Sprite("tbl_1"),
                                    tblPos * Settings.ScreenScale + Settings.ScreenCenterVector,
                                     new Vector2(Settings.ScreenScale, Settings.ScreenScale),
                                     Microsoft.Xna.Framework.Color.White);
-            spriteBatch.DrawString(font2, l, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font2, l, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
 
             if (cWyswietlicWynik2)
             {
@@ -174,11 +174,11 @@ namespace GarveVel
                             new Vector2(Settings.ScreenScale, Settings.ScreenScale),
                             Microsoft.Xna.Framework.Color.White);
 
-                    yoyo = 0.5f;
+                    textScale = 0.5f;
                     tmpSize = spriteTbl.Sprite("tbl_3").Size;
-                    tmpPos = new Vector2(font2.MeasureString(tmpWysp.ToString()).X, font2.MeasureString(tmpWysp.ToString()).Y) * yoyo;
+                    tmpPos = new Vector2(font2.MeasureString(tmpWysp.ToString()).X, font2.MeasureString(tmpWysp.ToString()).Y) * textScale;
                     tmpPos2 = tblPos3 + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
-                    spriteBatch.DrawString(font2, tmpWysp.ToString(), tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+                    spriteBatch.DrawString(font2, tmpWysp.ToString(), tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
                 }
                 else
                 {
@@ -195,16 +195,16 @@ namespace GarveVel
             float c = maxHeight / 3 * 2;
             Vector2 tblPos = new Vector2(maxWidth / 2 - (spriteTbl.Sprite("tbl_1").Size.X / 2), c + 100);
             Vector2 tblPos3 = tblPos + new Vector2(spriteTbl.Sprite("tbl_1").Size.X - spriteTbl.Sprite("tbl_3").Size.X / 2, 0);
-            float yoyo = 1.3f;
+            float textScale = 1.3f;
             Vector2 tmpSize = spriteTbl.Sprite("tbl_1").Size;
-            Vector2 tmpPos = new Vector2(font2.MeasureString(l).X, font2.MeasureString(l).Y) * yoyo;
+            Vector2 tmpPos = new Vector2(font2.MeasureString(l).X, font2.MeasureString(l).Y) * textScale;
             Vector2 tmpPos2 = tblPos + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
 
             spriteRender.DrawScale(spriteTbl.Sprite("tbl_1"),
                                    tblPos * Settings.ScreenScale + Settings.ScreenCenterVector,
                                     new Vector2(Settings.ScreenScale, Settings.ScreenScale),
                                     Microsoft.Xna.Framework.Color.White);
-            spriteBatch.DrawString(font2, l, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font2, l, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
 
             if (cWyswietlicWynik2)
             {
@@ -215,11 +215,11 @@ namespace GarveVel
                             new Vector2(Settings.ScreenScale, Settings.ScreenScale),
                             Microsoft.Xna.Framework.Color.White);
 
-                    yoyo = 0.5f;
+                    textScale = 0.5f;
                     tmpSize = spriteTbl.Sprite("tbl_3").Size;
-                    tmpPos = new Vector2(font2.MeasureString(tmpWysp.ToString()).X, font2.MeasureString(tmpWysp.ToString()).Y) * yoyo;
+                    tmpPos = new Vector2(font2.MeasureString(tmpWysp.ToString()).X, font2.MeasureString(tmpWysp.ToString()).Y) * textScale;
                     tmpPos2 = tblPos3 + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
-                    spriteBatch.DrawString(font2, tmpWysp.ToString(), tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+                    spriteBatch.DrawString(font2, tmpWysp.ToString(), tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
                 }
                 else
                 {
@@ -237,11 +237,11 @@ namespace GarveVel
                 string tt = automatKasa.ToString();
                 Vector2 topk = new Vector2(maxWidth / 2 - (spriteKey.Sprite("bk3").Size.X / 2), c - 45 + 12);
 
-                yoyo = 0.4f;
+                textScale = 0.4f;
                 tmpSize = spriteKey.Sprite("bk3").Size;
-                tmpPos = new Vector2(font.MeasureString(tt).X, font.MeasureString(tt).Y) * yoyo;
+                tmpPos = new Vector2(font.MeasureString(tt).X, font.MeasureString(tt).Y) * textScale;
                 tmpPos2 = topk + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
-                spriteBatch.DrawString(font, tt, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, tt, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
             }
         }
 
@@ -309,12 +309,12 @@ namespace GarveVel
 
             string tt = lng_gameroom_forward_button;
             Vector2 topk = new Vector2(maxWidth / 2 - (spriteKey.Sprite("bk5").Size.X / 2), startButton + 12);
-            float yoyo = 0.5f;
+            float textScale = 0.5f;
             Vector2 tmpSize = spriteKey.Sprite("bk5").Size;
-            Vector2 tmpPos = new Vector2(font.MeasureString(tt).X, font.MeasureString(tt).Y) * yoyo;
+            Vector2 tmpPos = new Vector2(font.MeasureString(tt).X, font.MeasureString(tt).Y) * textScale;
             Vector2 tmpPos2 = topk + new Vector2(tmpSize.X / 2 - tmpPos.X / 2, tmpSize.Y / 2 - tmpPos.Y / 2);
-            spriteBatch.DrawString(font, tt, (tmpPos2 + new Vector2(2, 2))  * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
-            spriteBatch.DrawString(font, tt, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), yoyo * Settings.ScreenScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font, tt, (tmpPos2 + new Vector2(2, 2))  * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.Black, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
+            spriteBatch.DrawString(font, tt, tmpPos2 * Settings.ScreenScale + Settings.ScreenCenterVector, Microsoft.Xna.Framework.Color.White, 0, new Vector2(0, 0), textScale * Settings.ScreenScale, SpriteEffects.None, 1);
         }
 
 

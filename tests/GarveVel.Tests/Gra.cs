@@ -103,7 +103,7 @@ namespace GarveVel.Tests
 
         public Tools.Gracz Gracz => (Tools.Gracz)Pole<System.Collections.ArrayList>("telefonGracze")[Pole<int>("telefonKtGracz")];
 
-        public int Kasa => Pole<int[][]>("koloKasa")[Pole<int>("ktRunda")][Pole<int>("ktFentetorPos")];
+        public int Kasa => Pole<int[][]>("koloKasa")[Pole<int>("ktRunda")][Pole<int>("ktKoloPos")];
 
         // at the user's turn: SPIN, taps, then a drag to the right across the wheel; waits until the wheel has stopped
         // and gone down

@@ -124,7 +124,7 @@ namespace GarveVel.Tests
             // the tables of the harder computers: with half of the letters shown they sometimes solve
             foreach (int kt in new[] { 1, 2 })
             {
-                Assert.Contains(true, Enumerable.Range(0, 100).Select(i => (bool)g.Wywolaj("ObliczBoot", kt, 50f, 5)));
+                Assert.Contains(true, Enumerable.Range(0, 100).Select(i => (bool)g.Wywolaj("ObliczBot", kt, 50f, 5)));
             }
         }
 
