@@ -136,7 +136,7 @@ namespace GarveVel
         scale = ratio;
       }
 
-      int alphaInt = (int)MathHelper.Clamp(mAlphaValue, 0, 255);
+      int alphaInt = MathHelper.Clamp(mAlphaValue, 0, 255);
       Color col = new Color(255, 255, 255, alphaInt);
 
       spriteRender.DrawScale(spriteLogo.Sprite("black"), new Vector2(0, 0) * Settings.ScreenScale, new Vector2(scale, scale), col, (0), SpriteEffects.None);
@@ -155,11 +155,11 @@ namespace GarveVel
       {
         if (GameState.stateGame == GameState.StateGame.MainMenu)
         {
-          spriteRender.DrawScale(spriteBg.Sprite("bg1"), new Vector2(GraphicsDevice.Viewport.Width / 2, (int)(GraphicsDevice.Viewport.Height / 2)), new Vector2(scale, scale), Color.White, (0), SpriteEffects.None);
+          spriteRender.DrawScale(spriteBg.Sprite("bg1"), new Vector2(GraphicsDevice.Viewport.Width / 2, GraphicsDevice.Viewport.Height / 2), new Vector2(scale, scale), Color.White, (0), SpriteEffects.None);
         }
         else
         {
-          spriteRender.DrawScale(spriteBg2.Sprite("bg2"), new Vector2(GraphicsDevice.Viewport.Width / 2, (int)(GraphicsDevice.Viewport.Height / 2)), new Vector2(scale, scale), Color.White, (0), SpriteEffects.None);
+          spriteRender.DrawScale(spriteBg2.Sprite("bg2"), new Vector2(GraphicsDevice.Viewport.Width / 2, GraphicsDevice.Viewport.Height / 2), new Vector2(scale, scale), Color.White, (0), SpriteEffects.None);
         }
       }
       else

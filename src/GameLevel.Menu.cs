@@ -22,7 +22,7 @@ namespace GarveVel
                 spriteRender.DrawScale(spriteTbl.Sprite("tbl2"), new Vector2(i * x + x / 2f, h * Settings.ScreenScale), new Vector2(w, w), Color.White, 0.0f, SpriteEffects.None);
                 if (t1.Length < 10)
                 {
-                    float im = (float)t1.Length + 1;
+                    float im = t1.Length + 1;
                     spriteRender.DrawScale(spriteTbl.Sprite(migTbl), new Vector2(im * x + x / 2f, h * Settings.ScreenScale), new Vector2(w, w), Color.White, 0.0f, SpriteEffects.None);
                 }
                 float s = 0.6f;
@@ -42,7 +42,7 @@ namespace GarveVel
 
 
             float tabOffset = 75;
-            float tabX = (float)(maxWidth / 2 - 213);
+            float tabX = maxWidth / 2 - 213;
             if (setAvatarTab == 1)
             {
                 spr = "bk6";
@@ -69,7 +69,7 @@ namespace GarveVel
             spriteBatch.DrawString(font, st, (pos1w) * Settings.ScreenScale + Settings.ScreenCenterVector, Color.White, 0, new Vector2(0f, 0f), s1 * Settings.ScreenScale, SpriteEffects.None, 1f);
 
 
-            tabX = (float)(maxWidth / 2);
+            tabX = maxWidth / 2;
             if (setAvatarTab == 0)
             {
                 spr = "bk6";
@@ -96,15 +96,15 @@ namespace GarveVel
 
             int nBt = 0;
             float[] avX = new float[9];
-            avX[0] = (float)(maxWidth / 4);
-            avX[1] = (float)(maxWidth / 4 + maxWidth / 4);
-            avX[2] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
-            avX[3] = (float)(maxWidth / 4);
-            avX[4] = (float)(maxWidth / 4 + maxWidth / 4);
-            avX[5] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
-            avX[6] = (float)(maxWidth / 4);
-            avX[7] = (float)(maxWidth / 4 + maxWidth / 4);
-            avX[8] = (float)(maxWidth / 4 + maxWidth / 4 * 2);
+            avX[0] = maxWidth / 4;
+            avX[1] = maxWidth / 4 + maxWidth / 4;
+            avX[2] = maxWidth / 4 + maxWidth / 4 * 2;
+            avX[3] = maxWidth / 4;
+            avX[4] = maxWidth / 4 + maxWidth / 4;
+            avX[5] = maxWidth / 4 + maxWidth / 4 * 2;
+            avX[6] = maxWidth / 4;
+            avX[7] = maxWidth / 4 + maxWidth / 4;
+            avX[8] = maxWidth / 4 + maxWidth / 4 * 2;
 
             float avY = 175;
 
@@ -184,7 +184,7 @@ namespace GarveVel
 
             spriteRender.DrawScale(spriteTitle.Sprite(language), new Vector2(45, 45) * Settings.ScreenScale, new Vector2(Settings.ScreenScale, Settings.ScreenScale) * 1.3f, Color.White, 0.0f, SpriteEffects.None);
 
-            float y = ((float)(maxHeight / 3 * 2));
+            float y = maxHeight / 3 * 2;
             spriteRender.DrawScale(spriteKey.Sprite("bk2"), new Vector2(0, y) * Settings.ScreenScale + Settings.ScreenCenterVector, new Vector2(Settings.ScreenScale * 2, Settings.ScreenScale * 4), color, 0.0f, SpriteEffects.None);
 
             button1 = new Vector2(maxWidth / 2 - maxWidth / 6, y + 130) * Settings.ScreenScale + Settings.ScreenCenterVector;
@@ -236,7 +236,7 @@ namespace GarveVel
             buttonPP = new Vector2(0, y + 5) * Settings.ScreenScale;
             spriteRender.DrawScale(spriteRek.Sprite("pp"), buttonPP, new Vector2(Settings.ScreenScale, Settings.ScreenScale), color, 0.0f, SpriteEffects.None);
 
-            buttonOpc = new Vector2((float)(GraphicsDevice.Viewport.Width - 90f * Settings.ScreenScale), (float)20f * Settings.ScreenScale);
+            buttonOpc = new Vector2(GraphicsDevice.Viewport.Width - 90f * Settings.ScreenScale, 20f * Settings.ScreenScale);
             spriteRender.DrawScale(spriteRek.Sprite("op1"), buttonOpc, new Vector2(Settings.ScreenScale, Settings.ScreenScale), color, 0.0f, SpriteEffects.None);
 
         }
@@ -318,7 +318,7 @@ namespace GarveVel
                 color1 = new Color(cc1, cc1, cc1, cc1);
             }
 
-            y = ((float)maxHeight - 46);
+            y = maxHeight - 46;
             buttonAnuluj1 = new Vector2(257, y) * Settings.ScreenScale + Settings.ScreenCenterVector;
             spriteRender.DrawScale(spriteKey.Sprite("bk5"), buttonAnuluj1, new Vector2(Settings.ScreenScale * 2, Settings.ScreenScale * 2), color1, 0.0f, SpriteEffects.None);
 

@@ -170,7 +170,7 @@ namespace GarveVel
             // zaznacz guzik back
             float worldButtonWidth = 118 * koef;
             float worldButtonHeight = 137 * koef;
-            worldButtonBack = new Microsoft.Xna.Framework.Rectangle(0, (int)(0), (int)worldButtonWidth, (int)(worldButtonHeight));
+            worldButtonBack = new Microsoft.Xna.Framework.Rectangle(0, 0, (int)worldButtonWidth, (int)worldButtonHeight);
 
             // napis 
             float koeff2 = 0.7f;
@@ -188,8 +188,8 @@ namespace GarveVel
         private void DrawOpcje(SpriteBatch spriteBatch, SpriteRender spriteRender)
         {
             float t = 1;
-            float koef1 = (float)GraphicsDevice.Viewport.Width / (float)maxWidth;
-            float koef2 = (float)GraphicsDevice.Viewport.Height / (float)maxHeight;
+            float koef1 = (float)GraphicsDevice.Viewport.Width / maxWidth;
+            float koef2 = (float)GraphicsDevice.Viewport.Height / maxHeight;
             if (koef1 < koef2)
             {
                 t = koef1;

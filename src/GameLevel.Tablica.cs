@@ -105,8 +105,8 @@ namespace GarveVel
             Lokalizacja();
 
             GameState.stateGame = GameState.StateGame.Intro;
-            float tmp = (float)GraphicsDevice.Viewport.Width / (float)622;
-            worldMaxPosY = (((float)2000 * tmp) - GraphicsDevice.Viewport.Height) * -1;
+            float tmp = (float)GraphicsDevice.Viewport.Width / 622;
+            worldMaxPosY = ((2000 * tmp) - GraphicsDevice.Viewport.Height) * -1;
             worldPosY = worldMaxPosY;
             worldMinPosY = 0;
 
@@ -497,7 +497,7 @@ namespace GarveVel
 
             float kwadrat = GraphicsDevice.Viewport.Width / 13f;
 
-            float scaleTbl = (((float)100 * kwadrat) / spriteTbl.Sprite("tbl1").Size.X / 100);
+            float scaleTbl = ((100 * kwadrat) / spriteTbl.Sprite("tbl1").Size.X / 100);
 
             float tblHeight = spriteTbl.Sprite("tbl1").Size.Y * scaleTbl;
 
@@ -743,7 +743,7 @@ namespace GarveVel
                            SpriteEffects.None
                    );
 
-            float fontScale = (float)0.4;
+            float fontScale = 0.4f;
             float fMsX = font.MeasureString(kategoria).X * GameLevel.Settings.ScreenScale * fontScale;
             float fMsY = font.MeasureString(kategoria).Y * GameLevel.Settings.ScreenScale * fontScale;
             sp2.X = (sp2.X + (spriteTbl.Sprite("l2").Size.X * scaleTbl / 2)) - (fMsX / 2);
@@ -759,7 +759,7 @@ namespace GarveVel
 
 
 
-            fontScale = (float)0.3;
+            fontScale = 0.3f;
 
             String tmp = (ktRunda + 1) + "/4";
 

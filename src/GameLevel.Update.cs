@@ -432,7 +432,7 @@ internal partial class GameLevel : DrawableGameComponent
                             ukrHaslo = tmpHaslo;
                             PlaySfx(5);
                             ZmianaGracza();
-                            if ((int)((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == 0)
+                            if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.RodzajGracza.user)
                             {
                                 FazaState.state = FazaState.State.WyborAkcji;
                             }
@@ -529,7 +529,7 @@ internal partial class GameLevel : DrawableGameComponent
                         }
                         else
                         {
-                            if ((int)((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == 0)
+                            if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.RodzajGracza.user)
                             {
                                 FazaState.state = FazaState.State.WyborAkcji;
                             }
@@ -578,7 +578,7 @@ internal partial class GameLevel : DrawableGameComponent
                     else
                     {
                         ZmianaGracza();
-                        if ((int)((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == 0)
+                        if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.RodzajGracza.user)
                         {
                             FazaState.state = FazaState.State.WyborAkcji;
                         }
@@ -630,7 +630,7 @@ internal partial class GameLevel : DrawableGameComponent
                     else
                     {
                         ZmianaGracza();
-                        if ((int)((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == 0)
+                        if (((Tools.Gracz)telefonGracze[telefonKtGracz]).gracz == Tools.RodzajGracza.user)
                         {
                             FazaState.state = FazaState.State.WyborAkcji;
                         }
@@ -698,7 +698,7 @@ internal partial class GameLevel : DrawableGameComponent
 
                 nowTime = gameTime.TotalGameTime;
                 dtFrame = nowTime - previousFrameChangeTime;
-                timePerFrame = TimeSpan.FromSeconds((float)0.2f);
+                timePerFrame = TimeSpan.FromSeconds(0.2f);
                 if (dtFrame > timePerFrame)
                 {
                     previousFrameChangeTime = nowTime;
@@ -1019,7 +1019,7 @@ internal partial class GameLevel : DrawableGameComponent
 
             nowTime = gameTime.TotalGameTime;
             dtFrame = nowTime - previousFrameChangeTime;
-            timePerFrame = TimeSpan.FromSeconds((float)0.2f);
+            timePerFrame = TimeSpan.FromSeconds(0.2f);
             if (dtFrame > timePerFrame)
             {
                 previousFrameChangeTime = nowTime;
@@ -1139,7 +1139,7 @@ internal partial class GameLevel : DrawableGameComponent
 
                     nowTime = gameTime.TotalGameTime;
                     dtFrame = nowTime - previousFrameChangeTime;
-                    timePerFrame = TimeSpan.FromSeconds((float)0.2f);
+                    timePerFrame = TimeSpan.FromSeconds(0.2f);
                     if (dtFrame > timePerFrame)
                     {
                         previousFrameChangeTime = nowTime;
@@ -1206,7 +1206,7 @@ internal partial class GameLevel : DrawableGameComponent
             koloRotate += 0.0008f * t;
             nowTimeZ = gameTime.TotalGameTime;
             dtFrameZ = nowTimeZ - previousFrameChangeTimeZ;
-            timePerFrameZ = TimeSpan.FromSeconds((float)0.020f);
+            timePerFrameZ = TimeSpan.FromSeconds(0.020f);
             if (dtFrameZ > timePerFrameZ)
             {
                 previousFrameChangeTimeZ = nowTimeZ;
