@@ -20,8 +20,7 @@ namespace GarveVel
             }
             if (l.Count > 0)
             {
-                float f = new Random().Next(0, l.Count);
-                string s = l[Convert.ToInt32(f)];
+                string s = l[new Random().Next(0, l.Count)];
                 SprawdzSpolgloske(s);
                 automatLitera = s;
                 nextState = FazaState.State.Automat;
@@ -47,8 +46,7 @@ namespace GarveVel
             }
             if (l.Count > 0)
             {
-                float f = new Random().Next(0, l.Count);
-                string s = l[Convert.ToInt32(f)];
+                string s = l[new Random().Next(0, l.Count)];
                 SprawdzSpolgloske(s);
                 automatLitera = s;
                 cWyswietlicWynik2 = true;
@@ -75,8 +73,7 @@ namespace GarveVel
             }
             if (l.Count > 0)
             {
-                float f = new Random().Next(0, l.Count);
-                string s = l[Convert.ToInt32(f)];
+                string s = l[new Random().Next(0, l.Count)];
                 SprawdzSamogloske(s);
                 automatLitera = s;
                 nextState = FazaState.State.Automat;
@@ -103,8 +100,7 @@ namespace GarveVel
             }
             if (l.Count > 0)
             {
-                float f = new Random().Next(0, l.Count);
-                string s = l[Convert.ToInt32(f)];
+                string s = l[new Random().Next(0, l.Count)];
                 SprawdzSamogloske(s);
                 automatLitera = s;
                 cWyswietlicWynik2 = true;

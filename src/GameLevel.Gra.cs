@@ -963,7 +963,7 @@ namespace GarveVel
 
       bool c = false;
       Random rnd = new Random();
-      float r = rnd.Next(0, 1);
+      float r;
       switch (co)//konsonanty
       {
         case 0:// 1

@@ -178,7 +178,6 @@ namespace GarveVel
         private void DrawWyborTitle(SpriteBatch spriteBatch, SpriteRender spriteRender)
         {
             int cc = MathHelper.Clamp(255, 0, 255);
-            int cc2 = MathHelper.Clamp(160, 0, 255);
             Color color = new Color(cc, cc, cc, cc);
             Color color2 = color;
 

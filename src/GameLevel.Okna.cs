@@ -27,9 +27,6 @@ namespace GarveVel
 
         private void DrawExitConfirm(SpriteBatch spriteBatch, SpriteRender spriteRender)
         {
-            int centerX = maxWidth / 2;
-            int centerY = maxHeight / 2;
-
             // normalny wyswietlacz 
             Microsoft.Xna.Framework.Vector2 center = new Microsoft.Xna.Framework.Vector2(maxWidth / 2, maxHeight / 2) * Settings.ScreenScale + Settings.ScreenCenterVector;
 
@@ -51,9 +48,6 @@ namespace GarveVel
 
         private void DrawInternetConfirm(SpriteBatch spriteBatch, SpriteRender spriteRender)
         {
-            int centerX = maxWidth / 2;
-            int centerY = maxHeight / 2;
-
             // horywntalny wyswietlacz
             Microsoft.Xna.Framework.Vector2 center = new Microsoft.Xna.Framework.Vector2(maxWidth / 2, maxHeight / 2) * Settings.ScreenScale + Settings.ScreenCenterVector;
 
@@ -84,9 +78,6 @@ namespace GarveVel
 
         private void DrawInfoConfirm(SpriteBatch spriteBatch, SpriteRender spriteRender)
         {
-            int centerX = maxWidth / 2;
-            int centerY = maxHeight / 2;
-
             // horywntalny wyswietlacz
             Microsoft.Xna.Framework.Vector2 center = new Microsoft.Xna.Framework.Vector2(maxWidth / 2, maxHeight / 2) * Settings.ScreenScale + Settings.ScreenCenterVector;
 
@@ -216,7 +207,6 @@ namespace GarveVel
             spriteRender.DrawScale(spriteRek.Sprite("op2"), buttonSfx, new Vector2(t, t), Microsoft.Xna.Framework.Color.White, 0f, SpriteEffects.None);
             if (heroAttr.sfx == 0)
             {
-                Microsoft.Xna.Framework.Vector2 c = start + new Microsoft.Xna.Framework.Vector2(142 * t, 194 * t);
                 spriteRender.DrawScale(spriteRek.Sprite("op4"), buttonSfx, new Vector2(t, t), Microsoft.Xna.Framework.Color.White, 0f, SpriteEffects.None);
             }
 

@@ -123,7 +123,7 @@ namespace GarveVel
             {
                 Xamarin.Essentials.Browser.OpenAsync("https://studio.example/privacy", BrowserLaunchMode.SystemPreferred);
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -141,7 +141,7 @@ namespace GarveVel
                     Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.DoSlownyRelaks", BrowserLaunchMode.SystemPreferred);
                 }
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -152,7 +152,7 @@ namespace GarveVel
             {
                 Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.GarveVel", BrowserLaunchMode.SystemPreferred);
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -170,7 +170,7 @@ namespace GarveVel
                     Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.QUARENEX.DoSlownyRelaks", BrowserLaunchMode.SystemPreferred);
                 }
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -182,7 +182,7 @@ namespace GarveVel
 
                 Xamarin.Essentials.Browser.OpenAsync("https://play.google.com/store/apps/details?id=com.GarveVel", BrowserLaunchMode.SystemPreferred);
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -400,75 +400,73 @@ namespace GarveVel
 
             int tmpKoloPos = ktKoloPos;
 
-            float tmp2 = koloRotate;
-
-            if (tmp2 >= 6.130136f && tmp2 < 6.315187f)
+            if (koloRotate >= 6.130136f && koloRotate < 6.315187f)
                 ktKoloPos = 0;
-            else if (tmp2 >= 6.315187f || tmp2 < 0.2200389f)
+            else if (koloRotate >= 6.315187f || koloRotate < 0.2200389f)
                 ktKoloPos = 1;
-            else if (tmp2 >= 0.2200389f && tmp2 < 0.4000098f)
+            else if (koloRotate >= 0.2200389f && koloRotate < 0.4000098f)
                 ktKoloPos = 2;
-            else if (tmp2 >= 0.4000098f && tmp2 < 0.5900413f)
+            else if (koloRotate >= 0.4000098f && koloRotate < 0.5900413f)
                 ktKoloPos = 3;
-            else if (tmp2 >= 0.5900413f && tmp2 < 0.775022f)
+            else if (koloRotate >= 0.5900413f && koloRotate < 0.775022f)
                 ktKoloPos = 4;
-            else if (tmp2 >= 0.775022f && tmp2 < 0.9600027f)
+            else if (koloRotate >= 0.775022f && koloRotate < 0.9600027f)
                 ktKoloPos = 5;
-            else if (tmp2 >= 0.9600027f && tmp2 < 1.140015f)
+            else if (koloRotate >= 0.9600027f && koloRotate < 1.140015f)
                 ktKoloPos = 6;
-            else if (tmp2 >= 1.140015f && tmp2 < 1.33002f)
+            else if (koloRotate >= 1.140015f && koloRotate < 1.33002f)
                 ktKoloPos = 7;
-            else if (tmp2 >= 1.33002f && tmp2 < 1.510035f)
+            else if (koloRotate >= 1.33002f && koloRotate < 1.510035f)
                 ktKoloPos = 8;
-            else if (tmp2 >= 1.510035f && tmp2 < 1.695045f)
+            else if (koloRotate >= 1.510035f && koloRotate < 1.695045f)
                 ktKoloPos = 9;
-            else if (tmp2 >= 1.695045f && tmp2 < 1.880005f)
+            else if (koloRotate >= 1.695045f && koloRotate < 1.880005f)
                 ktKoloPos = 10;
-            else if (tmp2 >= 1.880005f && tmp2 < 2.06502f)
+            else if (koloRotate >= 1.880005f && koloRotate < 2.06502f)
                 ktKoloPos = 11;
-            else if (tmp2 >= 2.06502f && tmp2 < 2.250021f)
+            else if (koloRotate >= 2.06502f && koloRotate < 2.250021f)
                 ktKoloPos = 12;
-            else if (tmp2 >= 2.250021f && tmp2 < 2.435022f)
+            else if (koloRotate >= 2.250021f && koloRotate < 2.435022f)
                 ktKoloPos = 13;
-            else if (tmp2 >= 2.435022f && tmp2 < 2.62503f)
+            else if (koloRotate >= 2.435022f && koloRotate < 2.62503f)
                 ktKoloPos = 14;
-            else if (tmp2 >= 2.62503f && tmp2 < 2.810031f)
+            else if (koloRotate >= 2.62503f && koloRotate < 2.810031f)
                 ktKoloPos = 15;
-            else if (tmp2 >= 2.810031f && tmp2 < 2.995032f)
+            else if (koloRotate >= 2.810031f && koloRotate < 2.995032f)
                 ktKoloPos = 16;
-            else if (tmp2 >= 2.995032f && tmp2 < 3.180032f)
+            else if (koloRotate >= 2.995032f && koloRotate < 3.180032f)
                 ktKoloPos = 17;
-            else if (tmp2 >= 3.180032f && tmp2 < 3.365033f)
+            else if (koloRotate >= 3.180032f && koloRotate < 3.365033f)
                 ktKoloPos = 18;
-            else if (tmp2 >= 3.365033f && tmp2 < 3.545078f)
+            else if (koloRotate >= 3.365033f && koloRotate < 3.545078f)
                 ktKoloPos = 19;
-            else if (tmp2 >= 3.545078f && tmp2 < 3.725072f)
+            else if (koloRotate >= 3.545078f && koloRotate < 3.725072f)
                 ktKoloPos = 20;
-            else if (tmp2 >= 3.725072f && tmp2 < 3.910073f)
+            else if (koloRotate >= 3.725072f && koloRotate < 3.910073f)
                 ktKoloPos = 21;
-            else if (tmp2 >= 3.910073f && tmp2 < 4.095073f)
+            else if (koloRotate >= 3.910073f && koloRotate < 4.095073f)
                 ktKoloPos = 22;
-            else if (tmp2 >= 4.095073f && tmp2 < 4.280074f)
+            else if (koloRotate >= 4.095073f && koloRotate < 4.280074f)
                 ktKoloPos = 23;
-            else if (tmp2 >= 4.280074f && tmp2 < 4.465075f)
+            else if (koloRotate >= 4.280074f && koloRotate < 4.465075f)
                 ktKoloPos = 24;
-            else if (tmp2 >= 4.465075f && tmp2 < 4.645069f)
+            else if (koloRotate >= 4.465075f && koloRotate < 4.645069f)
                 ktKoloPos = 25;
-            else if (tmp2 >= 4.645069f && tmp2 < 4.83012f)
+            else if (koloRotate >= 4.645069f && koloRotate < 4.83012f)
                 ktKoloPos = 26;
-            else if (tmp2 >= 4.83012f && tmp2 < 5.015071f)
+            else if (koloRotate >= 4.83012f && koloRotate < 5.015071f)
                 ktKoloPos = 27;
-            else if (tmp2 >= 5.015071f && tmp2 < 5.200072f)
+            else if (koloRotate >= 5.015071f && koloRotate < 5.200072f)
                 ktKoloPos = 28;
-            else if (tmp2 >= 5.200072f && tmp2 < 5.385123f)
+            else if (koloRotate >= 5.200072f && koloRotate < 5.385123f)
                 ktKoloPos = 29;
-            else if (tmp2 >= 5.385123f && tmp2 < 5.565167f)
+            else if (koloRotate >= 5.385123f && koloRotate < 5.565167f)
                 ktKoloPos = 30;
-            else if (tmp2 >= 5.565167f && tmp2 < 5.760482f)
+            else if (koloRotate >= 5.565167f && koloRotate < 5.760482f)
                 ktKoloPos = 31;
-            else if (tmp2 >= 5.760482f && tmp2 < 5.945132f)
+            else if (koloRotate >= 5.760482f && koloRotate < 5.945132f)
                 ktKoloPos = 32;
-            else if (tmp2 >= 5.945132f && tmp2 < 6.130136f)
+            else if (koloRotate >= 5.945132f && koloRotate < 6.130136f)
                 ktKoloPos = 33;
 
 
@@ -509,7 +507,6 @@ namespace GarveVel
             String[] arr = text.Split('|');
             Vector2 tmp2;
 
-            float tmp1 = (float)100 * GraphicsDevice.Viewport.Width / spriteTbl.Sprite("l").Size.X / (float)100;
             for (i = 1; i < 12; i++)
             {
                 if (arr[0][i - 1] == '#')
@@ -823,7 +820,6 @@ namespace GarveVel
 
         private bool CzySpolgloski()
         {
-            bool ret = false;
             for (int i = 0; i < spolgloski.Length; i++)
             {
                 int idxOK = aktHaslo.IndexOf(spolgloski[i] + "");
@@ -833,12 +829,11 @@ namespace GarveVel
                     return true;
                 }
             }
-            return ret;
+            return false;
         }
 
         private bool CzySamogloski()
         {
-            bool ret = false;
             for (int i = 0; i < samogloski.Length; i++)
             {
                 int idxOK = aktHaslo.IndexOf(samogloski[i] + "");
@@ -848,7 +843,7 @@ namespace GarveVel
                     return true;
                 }
             }
-            return ret;
+            return false;
         }
 
 
