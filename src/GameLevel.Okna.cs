@@ -1,6 +1,5 @@
 using Android.OS;
 using Android.Views;
-using Falcon;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -8,8 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System;
-using System.Runtime.Intrinsics.Arm;
-using System.Xml.Linq;
 using Xamarin.Essentials;
 
 namespace GarveVel

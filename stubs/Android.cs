@@ -16,7 +16,6 @@ namespace Android.Views.InputMethods { }
 namespace Android.Webkit { }
 namespace Android.Widget { }
 namespace AndroidX.Core.Content { }
-namespace Falcon { }
 
 namespace Android.App
 {
