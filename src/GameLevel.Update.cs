@@ -7,7 +7,7 @@ namespace GarveVel;
 
 internal partial class GameLevel : DrawableGameComponent
 {
-    public async void Update(GameTime gameTime)
+    public void Update(GameTime gameTime)
     {        
         touchCollection = TouchPanel.GetState();
 
