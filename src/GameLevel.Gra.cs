@@ -149,7 +149,7 @@ namespace GarveVel
       //SCALE
       spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null, null);
 
-      float scale = GraphicsDevice.Viewport.Height / 1280.0f;
+      float scale = GraphicsDevice.Viewport.Height / (float)maxHeight;
 
       if (GameState.stateGame != GameState.StateGame.Intro)
       {
